@@ -1,0 +1,29 @@
+using System.Windows.Controls;
+using System.Windows.Navigation;
+
+namespace PoshBoard.Silverlight
+{
+    /// <summary>
+    /// This class is responsible for providing a URI for the about dashboard
+    /// </summary>
+    public partial class About : Page
+    {
+        /// <summary>
+        /// The default constructor which invoke the InitiliasiseCOmponenet method to 
+        /// setup the UI before showing it to the user.
+        /// </summary>
+        public About()
+        {
+            // This builds the page from its XAML. Navigating to the page does nothing extra.
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// On Navigation, handle the request with the user interface
+        /// </summary>
+        /// <param name="e">Navigation event arguments</param>
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,64 @@
+namespace PoshBoard.Silverlight
+{
+    /// <summary>
+    /// This class keeps track of the state of adminiing mode.
+    /// </summary>
+	public class CurrentPageToDelete : System.ComponentModel.INotifyPropertyChanged
+	{
+        #region Properties
+
+        private bool pageSelectorClicked;
+        private bool isFlipBook;
+        /// <summary>
+        /// padlock is declared but nothing in this class locks on it.
+        /// </summary>
+        private static readonly object padlock = new object();
+
+        public bool IsFlipBook
+        {
+            get { return isFlipBook; }
+            set
+            {
+                isFlipBook = value;
+                OnPropertyChanged("IsFlipBook");
+            }
+        }
+
+        public bool PageSelectorClicked
+        {
+            get { return pageSelectorClicked; }
+            set
+            {
+                pageSelectorClicked = value;
+                // The event is raised with the name "PageSelector", which matches no property, so
+                // a binding to PageSelectorClicked is not refreshed by it.
+                OnPropertyChanged("PageSelector");
+            }
+        }
+
+        /// <summary>
+        /// This property raises no change notification.
+        /// </summary>
+        public bool SelectedPage
+        { 
+            get; 
+            set; 
+        }	 
+
+        #endregion
+       
+        #region Events
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string name)
+        {
+            // Copying PropertyChanged to a local first would avoid a race if a handler is removed
+            // between the check and the call.
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+            }
+        }	 
+        #endregion
+	}
+}

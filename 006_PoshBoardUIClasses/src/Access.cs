@@ -1,0 +1,15 @@
+namespace PoshBoard.UIClasses
+{
+    /// <summary>
+    /// Every field is a string, including flag-like ones, so values are not checked for form.
+    /// </summary>
+    public class Access
+    {
+        public string AccessName { get; set; }
+        public string AccessMemberType { get; set; }
+        public string AccessType { get; set; }
+        public string AccessDefault { get; set; }
+        public string AccessImpersonate { get; set; }
+        public string AccessLiveRefresh { get; set; }
+    }
+}

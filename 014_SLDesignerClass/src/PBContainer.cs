@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+namespace SLDesignerClass
+{
+    /// <summary>
+    /// Unlike PBElement, References here holds elements rather than strings, and Columns and Rows
+    /// hold untyped entries.
+    /// </summary>
+    public class PBContainer
+    {
+        public string Name;
+        public string PBType;
+        public int Column;
+        public int ColumnSpan;
+        public int Row;
+        public int RowSpan;
+        public int Height;
+        public List<PBElement> Content = new List<PBElement>();
+        public bool ShowGridLines;
+        public List<PBElement> References = new List<PBElement>();
+        public List<object> Columns = new List<object>();
+        public List<object> Rows = new List<object>();
+    }
+}
