@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
 using System.Management.Automation.Runspaces;
 using System.Management.Automation;
@@ -11,6 +10,7 @@ using System.Collections.ObjectModel;
 using System.Web;
 using System.Xml.Linq;
 using System.Security.Principal;
+using PropertyUpdater = PoshBoard.PowerShell.PropUpdater;
 
 
 
@@ -891,10 +891,12 @@ namespace PoshBoard.Web
                 {
                      wic = ID.Impersonate();
                 }
-                Runspace poshRunspace = RunspaceFactory.CreateRunspace();
+                InitialSessionState poshSession = InitialSessionState.CreateDefault();
+                foreach (CmdletConfigurationEntry cmdlet in new PoshBoard.PowerShell.PoshBoardSnapIn().Cmdlets)
+                    poshSession.Commands.Add(new SessionStateCmdletEntry(cmdlet.Name, cmdlet.ImplementingType, cmdlet.HelpFileName));
+                Runspace poshRunspace = RunspaceFactory.CreateRunspace(poshSession);
                 poshRunspace.Open();
                 Pipeline pipeline = poshRunspace.CreatePipeline();
-                pipeline.Commands.AddScript("add-pssnapin PoshBoardSnapin");
                 pipeline.Commands.AddScript(code);
                 Collection<PSObject> results = pipeline.Invoke();
                 pipeline.Stop();
@@ -910,7 +912,6 @@ namespace PoshBoard.Web
                     else
                     {
                         Pipeline pipeline2 = poshRunspace.CreatePipeline();
-                        pipeline2.Commands.AddScript("add-pssnapin PoshBoardSnapin");
                         pipeline2.Commands.AddScript(code);
                         pipeline2.Commands.Add("out-string");
                         Collection<PSObject> results2 = pipeline2.Invoke();

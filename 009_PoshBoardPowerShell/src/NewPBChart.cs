@@ -188,6 +188,10 @@ namespace PoshBoard.PowerShell
             element.Properties = PropUpdater.Update(element.Properties, "ScrollingEnabled", _ScrollingEnabled);
             element.Properties = PropUpdater.Update(element.Properties, "FontSize", _FontSize);
             element.Properties = PropUpdater.Update(element.Properties, "View3D", view3D);
+            element.Properties = PropUpdater.Update(element.Properties, "AddMode", false);
+            element.Properties = PropUpdater.Update(element.Properties, "MinValue", 0);
+            element.Properties = PropUpdater.Update(element.Properties, "MaxValue", 0);
+            element.Properties = PropUpdater.Update(element.Properties, "Interval", 0);
 
             // An unnamed chart gets a "Chart__" prefix plus a generated value.
             if (_Name == null) element.Name = "Chart__" + RandomGenerator.NextValue();

@@ -254,7 +254,7 @@ namespace PoshBoard.PowerShell
     /// Sets a property to exactly one value, keeping the single-entry list shape every property in
     /// the dictionary uses.
     /// </summary>
-    static class PropUpdater { 
+    public static class PropUpdater { 
         public static Dictionary<String,List<Object>> Update( Dictionary<String,List<Object>> _properties, String _propName, Object _value)
         {
             // A null dictionary gets a fresh one, so callers must use the returned reference, not
