@@ -115,11 +115,11 @@ namespace PoshBoard.Web
                         foreach (var pageEl in resultPages)
                         {
 
-                            found = false;                            
                             foreach (var pagewidget in pageEl.Elements("PageWidget"))
                             {
                                 if (pagewidget.Attribute("Source").Value == widget.Name)
                                 {
+                                    found = false;
                                     foreach (var pageWBConfig in pagewidget.Element("BackConfig").Elements("BackConfigItem"))
                                     {
                                         if (pageWBConfig.Attribute("Name").Value == bConfigItem.Name)

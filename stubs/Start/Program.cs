@@ -52,7 +52,17 @@ namespace PoshBoard.Start
             for (int i = 0; i < parameters.Length; i++)
                 values[i] = ReadArgument(parameters[i].ParameterType, args[i + 1]);
 
-            object result = operation.Invoke(new PowerShellService(), values);
+            object result;
+            try
+            {
+                result = operation.Invoke(new PowerShellService(), values);
+            }
+            catch (TargetInvocationException e)
+            {
+                // WCF would answer the client with a fault; here the message goes to stderr.
+                Console.Error.WriteLine(operation.Name + " failed: " + e.InnerException.Message);
+                return 1;
+            }
             if (operation.ReturnType != typeof(void))
             {
                 using (XmlWriter writer = XmlWriter.Create(Console.Out, new XmlWriterSettings { Indent = true }))
