@@ -48,6 +48,7 @@ namespace PoshBoard.Silverlight
             InfoUserName.Text = (currentUser.Name);
 
             CurrentPortal.Instance.PropertyChanged += new PropertyChangedEventHandler(CurrentPortal_PorpertyChanged);
+            CurrentPortal.Instance.RefreshChanged += new PropertyChangedEventHandler(CurrentPortal_PorpertyChanged);
             proxy.SaveScriptCompleted += new EventHandler<SaveScriptCompletedEventArgs>(Proxy_SaveScriptCompleted);
             proxy.GetCurrentUserConfigCompleted += new EventHandler<GetCurrentUserConfigCompletedEventArgs>(proxy_GetCurrentUserConfigCompleted);
             LayoutRoot.SizeChanged += new SizeChangedEventHandler(LayoutRoot_SizeChanged);
@@ -318,9 +319,9 @@ namespace PoshBoard.Silverlight
         {
             StatusBar.Text = "Script Saved";
             StatusBar.Background = new SolidColorBrush(ColorConverter.GetColor("Yellow"));
-            // PagesListBox.SelectedIndex indexes the page's WidgetList here, so it has to be a
-            // valid position in that list when the save completes; -1 or a larger value throws.
-            CurrentPortal.Instance.CurrentPage.WidgetList[PagesListBox.SelectedIndex] = CurrentPortal.Instance.CurrentWidget;
+            // The saved widget replaces its copy in the current page, found by name as in MenuSave.
+            int index = CurrentPortal.Instance.CurrentPage.WidgetList.FindIndex(w => w.Name == CurrentPortal.Instance.CurrentWidget.Name);
+            if (index != -1) CurrentPortal.Instance.CurrentPage.WidgetList[index] = CurrentPortal.Instance.CurrentWidget;
 
         }
 
@@ -542,12 +543,6 @@ namespace PoshBoard.Silverlight
         private void MenuSave_Click(object sender, EventArgs e)
         {
 
-
-            // A fresh proxy replaces the field here, and the SaveScriptCompleted handler hooked in
-            // the constructor is not attached to it, so Proxy_SaveScriptCompleted does not run for
-            // saves made from this menu.
-            PowerShellProxy serviceProxy = new PowerShellProxy();
-            proxy = serviceProxy.Proxy;
 
             // The snapshot is taken before the save call so the thumbnail goes out with the widget
             // or page; an ActualWidth or ActualHeight of zero gives an empty bitmap here and a

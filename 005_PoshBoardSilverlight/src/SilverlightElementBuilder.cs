@@ -481,6 +481,9 @@ namespace PoshBoard.Silverlight
                         returnElements.Add(tb);
                         controls.Add(tb as Control);
                         break;
+                    case "TextBlock":
+                        returnElements.Add(CreateTextBlock(currentPBItem));
+                        break;
                     case "Chart":
                         UIElement chart = CreateChart(currentPBItem);
                         returnElements.Add(chart);
@@ -1016,14 +1019,14 @@ namespace PoshBoard.Silverlight
         {
             ComboBox control = (ComboBox)InitializeControl(poshItem, new ComboBox());
             object bg = poshItem.Properties["Background"][0];
-            string dd = poshItem.Properties["MaxDropDownHeight"][0] as string;
+            string dd = Convert.ToString(poshItem.Properties["MaxDropDownHeight"][0]);
             object hca = poshItem.Properties["HorizontalContentAlignment"][0];
             object vca = poshItem.Properties["VerticalContentAlignment"][0];
             int fontSize = (int)poshItem.Properties["FontSize"][0];
             if (fontSize == 0)
                 fontSize = 12;
 
-            // MaxDropDownHeight is read as a string. Null converts to 0, which keeps the default
+            // MaxDropDownHeight is written as an int and read as its text. 0 keeps the default
             // height; text that is not a whole number throws.
             if (Convert.ToInt32(dd) != 0)
                 control.MaxDropDownHeight = Convert.ToInt32(dd);
@@ -1249,9 +1252,9 @@ namespace PoshBoard.Silverlight
             bookPages.Clear();
             foreach (PBElement element in poshItem.Content)
             {
-                Control c = (Control)RenderElement(element);
-                // TextBox pages get a black opacity mask before being added. Every other control
-                // is added unchanged.
+                UIElement c = RenderElement(element);
+                // TextBox pages get a black opacity mask before being added. Every other element,
+                // a Grid included, is added unchanged.
                 if (c.GetType().Name == "TextBox")
                 {
                     TextBox tb = (TextBox)c;
@@ -1261,7 +1264,7 @@ namespace PoshBoard.Silverlight
                 }
                 else
                 {
-                    bookPages.Add((Control)c);
+                    bookPages.Add(c);
                 }
             }
             control.SetData(this);

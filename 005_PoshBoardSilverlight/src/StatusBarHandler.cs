@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using System.ServiceModel;
 using System.Windows.Media;
 using System.Windows.Controls;
-using PoshBoard.Silverlight.DashboardService;
 
 
 namespace PoshBoard.Silverlight

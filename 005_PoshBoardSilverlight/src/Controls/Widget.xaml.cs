@@ -9,15 +9,11 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Blacklight.Controls;
-using Microsoft.Samples.Animation.Cube;
 using PoshBoard.Silverlight.PowerShellServiceReference;
 using PoshBoard.UIClasses;
 using System.ComponentModel;
 using SLMitsuControls;
 using System.Windows.Controls.DataVisualization.Charting;
-using System.Windows.Controls.DataVisualization.Charting.DataPointControls;
-using System.Windows.Controls.DataVisualization.Data;
-using System.Windows.Controls.DataVisualization.VisifireImplementations;
 
 
 namespace PoshBoard.Silverlight.Controls

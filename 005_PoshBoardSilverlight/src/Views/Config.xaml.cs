@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Navigation;
 using PoshBoard.Silverlight.PowerShellServiceReference;
 using PoshBoard.UIClasses;
-using PoshBoard.Silverlight.Classes;
 
 
 namespace PoshBoard.Silverlight.Views

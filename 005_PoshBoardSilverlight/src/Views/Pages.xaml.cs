@@ -527,18 +527,16 @@ namespace PoshBoard.Silverlight.Views
             }
 
             //This code is used to restore the SelectedIndex after the rebinding
-            var selectedItem = (ListBoxItem)PageStyle.SelectedItem;
-            // The side list is rebuilt from the reordered model, one ListBoxItem per widget,
-            // keeping its order equal to the dashboard's.
+            var selectedIndex = this.PagesWidgetsList.SelectedIndex;
+            // The side list is rebuilt from the reordered model, one TextBlock per widget as
+            // LoadPageWidgets lists them, keeping its order equal to the dashboard's.
             this.PagesWidgetsList.Items.Clear();
             foreach (PBWidget widget in CurrentPortal.Instance.CurrentPage.WidgetList)
             {
                 var items = this.PagesWidgetsList.Items;
-                var item = new ListBoxItem();
-                item.Content = new TextBlock { Text = widget.Name };
-                items.Add(item);
+                items.Add(new TextBlock { Text = widget.Name });
             }
-            this.PagesWidgetsList.SelectedItem = selectedItem;
+            this.PagesWidgetsList.SelectedIndex = selectedIndex;
         }
 
         private void HideEdit()
@@ -897,9 +895,9 @@ namespace PoshBoard.Silverlight.Views
         private void DeletePage_Click(object sender, RoutedEventArgs e)
         {
             this.proxy.DeletePageAsync(CurrentPortal.Instance.CurrentPage);
-            // The page is removed locally at SelectedOrder without waiting for the service. The
-            // completion handler only flags a full reload.
-            CurrentUser.Instance.CurrentUserInfo.UserPages.RemoveAt(CurrentPortal.Instance.SelectedOrder);
+            // The page sent is removed locally without waiting for the service. The completion
+            // handler only flags a full reload.
+            CurrentUser.Instance.CurrentUserInfo.UserPages.Remove(CurrentPortal.Instance.CurrentPage);
 
         }
 

@@ -39,6 +39,9 @@ namespace PoshBoard.Silverlight
         public Widgets()
         {
             InitializeComponent();
+            proxyRef = new PowerShellProxy();
+            proxy = proxyRef.Proxy;
+            proxy.SaveScriptCompleted += new EventHandler<SaveScriptCompletedEventArgs>(Proxy_SaveScriptCompleted);
             CurrentPortal.Instance.DynamicUpdater = true;
             currentWidget = CurrentPortal.Instance.CurrentWidget;
             ControlsList.Items.Clear();
@@ -318,9 +321,8 @@ namespace PoshBoard.Silverlight
         void Proxy_SaveScriptCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             StatusBarState.Instance.StatusBar = "ScriptSaved";
-            // Writes back at the ControlsList index, which refers to the input controls, not the
-            // widget list.
-            CurrentUser.Instance.CurrentUserInfo.UserWidgets[ControlsList.SelectedIndex] = this.currentWidget;
+            // Writes back at the selector's index, the one OnNavigatedTo read the widget from.
+            CurrentUser.Instance.CurrentUserInfo.UserWidgets[CurrentPortal.Instance.SelectedOrder] = this.currentWidget;
         }
 
 
