@@ -180,18 +180,7 @@ namespace PoshBoard.PowerShell
 
             element.Type = "Chart";
             //Update the Hashtable
-            element.Properties = PropUpdater.Update(element.Properties, "Title", _Title);
-            element.Properties = PropUpdater.Update(element.Properties, "xAxisLabel", _xAxisLabel);
-            element.Properties = PropUpdater.Update(element.Properties, "yAxisLabel", _yAxisLabel);
-            element.Properties = PropUpdater.Update(element.Properties, "Theme", _Theme);
-            element.Properties = PropUpdater.Update(element.Properties, "AnimationEnabled", _AnimationEnabled);
-            element.Properties = PropUpdater.Update(element.Properties, "ScrollingEnabled", _ScrollingEnabled);
-            element.Properties = PropUpdater.Update(element.Properties, "FontSize", _FontSize);
-            element.Properties = PropUpdater.Update(element.Properties, "View3D", view3D);
-            element.Properties = PropUpdater.Update(element.Properties, "AddMode", false);
-            element.Properties = PropUpdater.Update(element.Properties, "MinValue", 0);
-            element.Properties = PropUpdater.Update(element.Properties, "MaxValue", 0);
-            element.Properties = PropUpdater.Update(element.Properties, "Interval", 0);
+            WriteProperties(element, _Title, _xAxisLabel, _yAxisLabel, _Theme, _AnimationEnabled, _ScrollingEnabled, _FontSize, view3D);
 
             // An unnamed chart gets a "Chart__" prefix plus a generated value.
             if (_Name == null) element.Name = "Chart__" + RandomGenerator.NextValue();
@@ -210,6 +199,26 @@ namespace PoshBoard.PowerShell
             element.Height = _Height;
 
             WriteObject(element);
+        }
+
+        /// <summary>
+        /// Writes every property the client's chart reads, so a chart from New-PBChart and one
+        /// from Out-PBChart carry the same keys.
+        /// </summary>
+        internal static void WriteProperties(PBElement element, string title, string xAxisLabel, string yAxisLabel, string theme, bool animationEnabled, bool scrollingEnabled, int fontSize, bool view3D)
+        {
+            element.Properties = PropUpdater.Update(element.Properties, "Title", title);
+            element.Properties = PropUpdater.Update(element.Properties, "xAxisLabel", xAxisLabel);
+            element.Properties = PropUpdater.Update(element.Properties, "yAxisLabel", yAxisLabel);
+            element.Properties = PropUpdater.Update(element.Properties, "Theme", theme);
+            element.Properties = PropUpdater.Update(element.Properties, "AnimationEnabled", animationEnabled);
+            element.Properties = PropUpdater.Update(element.Properties, "ScrollingEnabled", scrollingEnabled);
+            element.Properties = PropUpdater.Update(element.Properties, "FontSize", fontSize);
+            element.Properties = PropUpdater.Update(element.Properties, "View3D", view3D);
+            element.Properties = PropUpdater.Update(element.Properties, "AddMode", false);
+            element.Properties = PropUpdater.Update(element.Properties, "MinValue", 0);
+            element.Properties = PropUpdater.Update(element.Properties, "MaxValue", 0);
+            element.Properties = PropUpdater.Update(element.Properties, "Interval", 0);
         }
     }
 }

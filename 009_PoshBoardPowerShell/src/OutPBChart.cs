@@ -103,18 +103,7 @@ namespace PoshBoard.PowerShell
             element.Type = "Chart";
             element.Name = _Serie.Name;
 
-            element.Properties = PropUpdater.Update(element.Properties, "Title", _Title);
-            element.Properties = PropUpdater.Update(element.Properties, "xAxisLabel", _xAxisLabel);
-            element.Properties = PropUpdater.Update(element.Properties, "yAxisLabel", _yAxisLabel);
-            element.Properties = PropUpdater.Update(element.Properties, "Theme", _Theme);
-            element.Properties = PropUpdater.Update(element.Properties, "AnimationEnabled", true);
-            element.Properties = PropUpdater.Update(element.Properties, "ScrollingEnabled", false);
-            element.Properties = PropUpdater.Update(element.Properties, "FontSize", 0);
-            element.Properties = PropUpdater.Update(element.Properties, "View3D", _View3D);
-            element.Properties = PropUpdater.Update(element.Properties, "AddMode", false);
-            element.Properties = PropUpdater.Update(element.Properties, "MinValue", 0);
-            element.Properties = PropUpdater.Update(element.Properties, "MaxValue", 0);
-            element.Properties = PropUpdater.Update(element.Properties, "Interval", 0);
+            NewPBChart.WriteProperties(element, _Title, _xAxisLabel, _yAxisLabel, _Theme, true, false, 0, _View3D);
 
             element.Column = _Column;
             element.Row = _Row;
