@@ -7,25 +7,10 @@ using PoshBoard.UIClasses;
 namespace PoshBoard.Silverlight
 {
     /// <summary>
-    /// The builder's state, shared by RenderElement and its Create methods, and the text block.
+    /// The builder's text block, which RenderElement makes for a "TextBlock" element.
     /// </summary>
     public partial class SilverlightElementBuilder
     {
-        /// <summary>
-        /// The root element of the tree being rendered; event handlers look targets up in it.
-        /// </summary>
-        private PBElement masterPBElement;
-
-        /// <summary>
-        /// Every control RenderElement builds, in build order; ReturnControls hands it out.
-        /// </summary>
-        private List<Control> controls = new List<Control>();
-
-        /// <summary>
-        /// The pages of the flip book being built, served through IDataProvider.
-        /// </summary>
-        private List<UIElement> bookPages = new List<UIElement>();
-
         /// <summary>
         /// Builds a read-only text from the keys New-PBTextBlock writes: Text, FontSize,
         /// TextAlignment, TextWrapping and, when present, ForeGround. Values starting with "{" are

@@ -1304,7 +1304,7 @@ namespace PoshBoard.Silverlight
 
         private List<Control> controls = new List<Control>();
         private PBElement masterPBElement = new PBElement();
-        private List<Control> bookPages = new List<Control>();
+        private List<UIElement> bookPages = new List<UIElement>();
 
 
 
