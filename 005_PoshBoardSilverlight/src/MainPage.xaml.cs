@@ -74,6 +74,7 @@ namespace PoshBoard.Silverlight
         void proxy_GetCurrentUserConfigCompleted(object sender, GetCurrentUserConfigCompletedEventArgs e)
         {
             CurrentUser.Instance.CurrentUserInfo = e.Result;
+            currentUser = e.Result;
 
             if (CurrentPortal.Instance.SelectedNavPage == "Pages")
             {
@@ -319,9 +320,8 @@ namespace PoshBoard.Silverlight
         {
             StatusBar.Text = "Script Saved";
             StatusBar.Background = new SolidColorBrush(ColorConverter.GetColor("Yellow"));
-            // The saved widget replaces its copy in the current page, found by name as in MenuSave.
-            int index = CurrentPortal.Instance.CurrentPage.WidgetList.FindIndex(w => w.Name == CurrentPortal.Instance.CurrentWidget.Name);
-            if (index != -1) CurrentPortal.Instance.CurrentPage.WidgetList[index] = CurrentPortal.Instance.CurrentWidget;
+            // The page widgets keep their own Source and back-config: MenuSave has already copied
+            // the saved code into them.
 
         }
 

@@ -103,23 +103,25 @@ namespace PoshBoard.Silverlight
 
         private void UpdateComboBox(ComboBox source, ComboBox target)
         {
-            ItemCollection tempCollection = source.Items;
-            // The items are copied only when target already has an ItemsSource, so a combo box
-            // bound to nothing keeps its items.
-            if (target.ItemsSource != null)
-            {
-                target.ItemsSource = tempCollection;
-            }
+            UpdateItems(source, target);
         }
 
        
 
         private void UpdateListBox(ListBox source, ListBox target)
         {
-            ItemCollection tempCollection = source.Items;
-            // Target is bound to the source's live ItemCollection, not to a copy of it.
-            target.ItemsSource = tempCollection;
-          
+            UpdateItems(source, target);
+        }
+
+        private void UpdateItems(ItemsControl source, ItemsControl target)
+        {
+            // Both lists hold item elements added to Items, and an element has one parent, so the
+            // fresh items move out of target before the list on screen takes them.
+            List<object> freshItems = new List<object>(target.Items);
+            target.Items.Clear();
+            source.Items.Clear();
+            foreach (object item in freshItems)
+                source.Items.Add(item);
         }
 
       

@@ -5,7 +5,7 @@
 // Strings and bools are given as text; PBWidget, PBPage and PBConfiguration as a file holding the
 // DataContract XML that the wire carries. Settings (environment): POSHBOARD_SITE, the folder that
 // holds PoshBoardWebConfig.xml (default: beside this program); POSHBOARD_USER and POSHBOARD_GROUPS
-// (comma-separated), the signed-in user (default: the OS user, no groups).
+// (comma-separated), the signed-in user (default: the OS user, in the group Everyone).
 using System;
 using System.IO;
 using System.Linq;

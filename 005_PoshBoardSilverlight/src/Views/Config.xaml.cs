@@ -64,6 +64,7 @@ namespace PoshBoard.Silverlight.Views
         void proxy_SaveWidgetsConfigCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             CurrentUser.Instance.CurrentUserInfo.UserWidgets = currentConfig.PoshBoardWidgets;
+            CurrentPortal.Instance.LastWidgetSelected = 0;
             StatusBarState.Instance.StatusBar = "SaveComplete";
             CurrentPortal.Instance.PoshBoardConfiguration = currentConfig;
             PBUser ByPassSave = new PBUser();
@@ -96,6 +97,7 @@ namespace PoshBoard.Silverlight.Views
             StatusBarState.Instance.StatusBar = "SaveComplete";
             currentUser.UserPages =  currentConfig.PoshBoardPages;
             CurrentUser.Instance.CurrentUserInfo.UserPages = currentConfig.PoshBoardPages;
+            CurrentPortal.Instance.LastPageSelected = 0;
         }
 
         /// <summary>
@@ -1017,7 +1019,9 @@ namespace PoshBoard.Silverlight.Views
         private void Addwidget_Click(object sender, RoutedEventArgs e)
         {
             PBPage page = currentConfig.PoshBoardPages[PagesList.SelectedIndex];
-            PBWidget widget = currentConfig.PoshBoardWidgets[AllWidgetList.SelectedIndex];
+            // Found by the picked name: the Widgets tab may have moved widgets since AllWidgetList was filled.
+            string picked = (string)((ComboBoxItem)AllWidgetList.SelectedItem).Content;
+            PBWidget widget = currentConfig.PoshBoardWidgets.FirstOrDefault(w => w.Name == picked);
             widget.Source = widget.Name;
             page.WidgetList.Add(widget);
             PageWidgetsList.Items.Add(new ListBoxItem { Content = widget.Name });

@@ -89,6 +89,8 @@ namespace PoshBoard.Silverlight.Views
             this.Loaded += Pages_Loaded;
             proxy = new PowerShellServiceReference.PowerShellServiceClient();
             proxy.DeletePageCompleted += new EventHandler<AsyncCompletedEventArgs>(Proxy_DeletePageCompleted);
+            // A rename reloads everything the same way, once the service has made it.
+            proxy.UpdatePageCompleted += new EventHandler<AsyncCompletedEventArgs>(Proxy_DeletePageCompleted);
 
             // UserPages[0] is indexed directly, so the user must own at least one page or the
             // constructor throws. The widget list shown first is always that first page's.
@@ -249,7 +251,7 @@ namespace PoshBoard.Silverlight.Views
         }
         private void Pages_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CurrentPortal.Instance.EditMode)
+            if (!CurrentPortal.Instance.EditMode)
             {
                 this.HideEdit();
             }
@@ -666,7 +668,8 @@ namespace PoshBoard.Silverlight.Views
             switch (CurrentPortal.Instance.CurrentPage.Type)
             {
                 case "DashBoard":
-                    dashboardHoster.Items.RemoveAt(order);
+                    // order is a position in the page's list, which follows the panels' dragged order.
+                    dashboardHoster.Items.Remove(dashboardHoster.GetOrderedPanels()[order]);
                     break;
                 case "Tab":
                     this.tabHoster.Items.RemoveAt(order);
@@ -801,10 +804,9 @@ namespace PoshBoard.Silverlight.Views
         private void RenamePage_Click(object sender, RoutedEventArgs e)
         {
             // The service receives the page object with its old name plus the new name. The local
-            // name changes right after and forces a full reload.
+            // name changes right after; the full reload follows when the service has answered.
             this.proxy.UpdatePageAsync(CurrentPortal.Instance.CurrentPage, PageRename.Text);
             CurrentPortal.Instance.CurrentPage.Name = PageRename.Text;
-            CurrentPortal.Instance.ReloadAll = true;
         }
 
         private void UpWidget_Click(object sender, RoutedEventArgs e)

@@ -39,6 +39,7 @@ namespace PoshBoard.Silverlight
         public Widgets()
         {
             InitializeComponent();
+            userInterfaceThread = SynchronizationContext.Current;
             proxyRef = new PowerShellProxy();
             proxy = proxyRef.Proxy;
             proxy.SaveScriptCompleted += new EventHandler<SaveScriptCompletedEventArgs>(Proxy_SaveScriptCompleted);
@@ -450,8 +451,8 @@ namespace PoshBoard.Silverlight
         }
 
 
-        // thread synchronisation context for UI and worker thread
-        static SynchronizationContext userInterfaceThread = SynchronizationContext.Current;
+        // thread synchronisation context for UI and worker thread, taken on the UI thread by the constructor
+        static SynchronizationContext userInterfaceThread;
 
         /// <summary>
         /// Posted from DoSpeedCheck so the rebuild runs on the UI thread, where controls may be
