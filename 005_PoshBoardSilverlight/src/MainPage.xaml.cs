@@ -545,15 +545,8 @@ namespace PoshBoard.Silverlight
 
 
             // The snapshot is taken before the save call so the thumbnail goes out with the widget
-            // or page; an ActualWidth or ActualHeight of zero gives an empty bitmap here and a
-            // divide by zero in the scale below.
-            WriteableBitmap wsbmp = new WriteableBitmap((int)LayoutRoot.ActualWidth, (int)LayoutRoot.ActualHeight);
-            wsbmp.Render(LayoutRoot, null);
-            wsbmp.Invalidate();
-
-            Image i = new Image();
-            i.Source = wsbmp;
-
+            // or page; an ActualWidth or ActualHeight of zero gives a divide by zero in the scale
+            // below.
             WriteableBitmap wsbmp2 = new WriteableBitmap(256, 192);
 
             ScaleTransform st = new ScaleTransform();
@@ -563,9 +556,10 @@ namespace PoshBoard.Silverlight
             st.ScaleX = 256 / LayoutRoot.ActualWidth;
             st.ScaleY = 192 / LayoutRoot.ActualHeight;
 
-            // The full-size bitmap is wrapped in an Image because Render needs a UIElement;
-            // drawing that element with the transform produces the reduced copy.
-            wsbmp2.Render(i, st);
+            // LayoutRoot is in the visual tree, so it is laid out and drawn with the transform
+            // straight into the reduced copy; an Image of a full-size render, in no tree and never
+            // measured or arranged, would draw nothing.
+            wsbmp2.Render(LayoutRoot, st);
             wsbmp2.Invalidate();
 
             string base64Jpeg = byteConverter.GetBase64Jpg(wsbmp2);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using DevExpress.AgDataGrid;
 using Visifire.Charts;
 using Visifire.Commons;
@@ -113,15 +114,18 @@ namespace PoshBoard.Silverlight
             UpdateItems(source, target);
         }
 
-        private void UpdateItems(ItemsControl source, ItemsControl target)
+        private void UpdateItems(Selector source, Selector target)
         {
             // Both lists hold item elements added to Items, and an element has one parent, so the
-            // fresh items move out of target before the list on screen takes them.
+            // fresh items move out of target before the list on screen takes them. The list on
+            // screen keeps the position it had selected, within the fresh items.
+            int selectedIndex = source.SelectedIndex;
             List<object> freshItems = new List<object>(target.Items);
             target.Items.Clear();
             source.Items.Clear();
             foreach (object item in freshItems)
                 source.Items.Add(item);
+            source.SelectedIndex = Math.Min(selectedIndex, source.Items.Count - 1);
         }
 
       

@@ -15,7 +15,9 @@ namespace PoshBoard.Silverlight.Controls
         {
             InitializeComponent();
             this.CoverSlider.Value = 0;
-            this.CoverSlider.MouseLeftButtonUp += new MouseButtonEventHandler(CoverSlider_MouseLeftButtonUp);
+            // The slider's thumb and track mark MouseLeftButtonUp handled, so handled events are
+            // asked for too.
+            this.CoverSlider.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(CoverSlider_MouseLeftButtonUp), true);
             this.CoverFlowControl.SpaceBetweenSelectedItemAndItems = 200;
         }
 
@@ -32,17 +34,17 @@ namespace PoshBoard.Silverlight.Controls
             c.Children.Add(widget);
             this.CoverFlowControl.Items.Add(c);
 
-            // The slider range follows the item count; with 3 covers the maximum is 3, one past
-            // the last index 2.
-            this.CoverSlider.Maximum = this.CoverFlowControl.Items.Count;
+            // The slider range follows the covers; with 3 covers the maximum is the last index 2.
+            this.CoverSlider.Maximum = this.CoverFlowControl.Items.Count - 1;
         }
 
         /// <summary>
-        /// Only removes the cover; the slider maximum is left as it was.
+        /// Removes the cover; the slider maximum follows to the new last index.
         /// </summary>
         public void RemoveWidget(int order)
         {
             this.CoverFlowControl.Items.RemoveAt(order);
+            this.CoverSlider.Maximum = this.CoverFlowControl.Items.Count - 1;
         }
 
         /// <summary>

@@ -50,6 +50,7 @@ namespace PoshBoard.Silverlight.Views
             proxy.LoadSuperAdminsCompleted += new EventHandler<LoadSuperAdminsCompletedEventArgs>(Proxy_LoadSuperAdminsCompleted);
             proxy.SaveSuperAdminsCompleted += new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(Proxy_SaveSuperAdminsCompleted);
             proxy.SavePagesCompleted += new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(Proxy_SavePagesCompleted);
+            ConfigTabs.SelectionChanged += new SelectionChangedEventHandler(ConfigTabs_SelectionChanged);
 
             // The admin check runs last in the constructor so that currentUser and every proxy
             // handler are set first.
@@ -240,9 +241,8 @@ namespace PoshBoard.Silverlight.Views
                 // index currentConfig.PoshBoardWidgets with the list selection index, so any
                 // reorder must rebuild the list from the collection.
                 WidgetsList.Items.Add(new ListBoxItem { Content = w.Name });
-                // AllWidgetList is filled only here. Widgets created, renamed, deleted or
-                // reordered later on the Widgets tab are not reflected in it until the
-                // configuration is loaded again.
+                // AllWidgetList is filled here and again each time the Pages tab is selected
+                // (ConfigTabs_SelectionChanged), so it follows the Widgets tab's changes.
                 AllWidgetList.Items.Add(new ComboBoxItem { Content = w.Name });
             }
             // Setting the index fires WidgetsList_SelectionChanged, which fills the rights,
@@ -257,6 +257,23 @@ namespace PoshBoard.Silverlight.Views
             proxy.LoadSuperAdminsAsync();
             
            
+        }
+
+        /// <summary>
+        /// Tab 0 is the Pages tab: its widget picker is refilled from the widgets as they are now.
+        /// A selection made before the configuration has arrived is left to the load, which fills it.
+        /// </summary>
+        void ConfigTabs_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (ConfigTabs.SelectedIndex == 0 && currentConfig != null)
+            {
+                AllWidgetList.Items.Clear();
+                foreach (PBWidget w in currentConfig.PoshBoardWidgets)
+                {
+                    AllWidgetList.Items.Add(new ComboBoxItem { Content = w.Name });
+                }
+                AllWidgetList.SelectedIndex = 0;
+            }
         }
 
         private void WidgetsList_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -479,6 +496,10 @@ namespace PoshBoard.Silverlight.Views
                 newAccess.AccessType = "Administrator";
                 newWidget.Accesses = new List<Access>();
                 newWidget.Accesses.Add(newAccess);
+                // As the service gives back a widget saved without code, snapshot or back-config.
+                newWidget.Code = "";
+                newWidget.Snapshot = "";
+                newWidget.BackConfigItems = new List<PBBackConfigItem>();
                 
                 // The collection is copied, cleared and refilled so the new widget lands at index
                 // 0, ahead of every existing one. For example, [A, B] becomes [New, A, B].

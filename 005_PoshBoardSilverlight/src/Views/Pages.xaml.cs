@@ -52,6 +52,9 @@ namespace PoshBoard.Silverlight.Views
             // Events are unhooked before the hosters are dropped. This keeps singleton events such
             // as EditModeChanged from calling back into a page that has been left.
             UnregisterEvents();
+            // The snapshot lists are shared by every visit, and an Image can have one parent only.
+            PagesCoverFlow.ItemsSource = null;
+            WidgetsCoverFlow.ItemsSource = null;
             CleanHosters();
         }
         private void CleanHosters()
@@ -700,17 +703,15 @@ namespace PoshBoard.Silverlight.Views
         }
         private void AddWidgetToHost(PBWidget widget)
         {
+            // A page that had no widgets has no hoster yet, so the first add builds the page.
+            if (CurrentPortal.Instance.CurrentPage.WidgetList.Count == 1)
+            {
+                LoadPageWidgets();
+                return;
+            }
             switch (CurrentPortal.Instance.CurrentPage.Type)
             {
                 case "DashBoard":
-                    // A DashBoard page that had no widgets has no hoster yet, so one is created
-                    // and attached on the first add.
-                    if (dashboardHoster == null)
-                    {
-                        dashboardHoster = new Blacklight.Controls.DragDockPanelHost();
-                        generalHost = dashboardHoster;
-                        this.WidgetsHoster.Children.Add(generalHost);
-                    }
                     var panel = new Blacklight.Controls.DragDockPanel();
                     panel.Margin = new Thickness(15);
                     panel.Header = widget.Name;
@@ -803,10 +804,9 @@ namespace PoshBoard.Silverlight.Views
         }
         private void RenamePage_Click(object sender, RoutedEventArgs e)
         {
-            // The service receives the page object with its old name plus the new name. The local
-            // name changes right after; the full reload follows when the service has answered.
+            // The service receives the page object with its old name plus the new name. The new
+            // name arrives with the full reload that follows the service's answer.
             this.proxy.UpdatePageAsync(CurrentPortal.Instance.CurrentPage, PageRename.Text);
-            CurrentPortal.Instance.CurrentPage.Name = PageRename.Text;
         }
 
         private void UpWidget_Click(object sender, RoutedEventArgs e)
