@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml;
+using System.Linq;
 using System.Xml.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
@@ -108,6 +109,7 @@ public partial class Widgets_PoshOutputWidget : System.Web.UI.UserControl, IWidg
 
             strHtmlRender = strResult;
 
+            State.Nodes().OfType<XCData>().Remove();
             State.Add(new XCData(strResult));
             SaveState();
 
@@ -198,6 +200,7 @@ public partial class Widgets_PoshOutputWidget : System.Web.UI.UserControl, IWidg
         executePowerShellCode(NewCode);
         strHtmlRender = strResult;
 
+        State.Nodes().OfType<XCData>().Remove();
         State.Add(new XCData(strResult));
         
         SaveState();

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.IO;
 using Dropthings.Widget.Framework;
+using System.Linq;
 using System.Xml.Linq;
 
 
@@ -96,8 +97,13 @@ public class Widgets_SLDataGridWidget : UserControl, IWidget
       if (Session["Refresher"] != null)
       {
         string[] split = Session["Refresher"].ToString().Split(';');
-        tmpPosh = strPoshCode.Replace(split[0], split[1]);
+        if (split.Length > 1 && split[0].Length > 0)
+        {
+          tmpPosh = strPoshCode.Replace(split[0], split[1]);
+        }
       }
+      executePowerShellCode(tmpPosh);
+      strHtmlRender = strResult;
     }
 
     void IWidget.Init(IWidgetHost host)
@@ -137,6 +143,8 @@ public class Widgets_SLDataGridWidget : UserControl, IWidget
     protected void executePowerShellCode(string code)
     {
       StringWriter sw = new StringWriter();
+      ColumnValue = "";
+      DataValue = "";
 
       // Need to HTML-decode the code since < & > arrive encoded.
       Server.HtmlDecode(code, sw);
@@ -184,13 +192,19 @@ public class Widgets_SLDataGridWidget : UserControl, IWidget
                 }
               }
               
-              DataValue = DataValue.Remove(DataValue.Length - 1);
+              if (DataValue.EndsWith("§"))
+              {
+                DataValue = DataValue.Remove(DataValue.Length - 1);
+              }
               DataValue = DataValue + "£";
 
           }
           
         }
-        DataValue = DataValue.Remove(DataValue.Length - 1);
+        if (DataValue.EndsWith("£"))
+        {
+          DataValue = DataValue.Remove(DataValue.Length - 1);
+        }
       }
       ColumnValue = "Column=" + ColumnValue;
       DataValue = DataValue.Replace(",", "¤");
@@ -224,6 +238,7 @@ public class Widgets_SLDataGridWidget : UserControl, IWidget
       strPoshCode = tmpPoshCode;
       executePowerShellCode(tmpPoshCode);
       strHtmlRender = strResult;
+      State.Nodes().OfType<XCData>().Remove();
       State.Add(new XCData(strResult));
       SaveState();
 

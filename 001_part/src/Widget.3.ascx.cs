@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.IO;
 using Dropthings.Widget.Framework;
+using System.Linq;
 using System.Xml.Linq;
 
 
@@ -125,11 +126,15 @@ public class Widgets_VisifireWidget : UserControl, IWidget
     if (Session["Refresher"] != null)
     {
       string[] split = Session["Refresher"].ToString().Split(';');
-      tmpPosh = strPoshCode.Replace(split[0], split[1]);
+      if (split.Length > 1 && split[0].Length > 0)
+      {
+        tmpPosh = strPoshCode.Replace(split[0], split[1]);
+      }
     }
 
     executePowerShellCode(tmpPosh);
     strHtmlRender = strResult;
+    State.Nodes().OfType<XCData>().Remove();
     State.Add(new XCData(strResult));
     SaveState();
   }
@@ -219,6 +224,7 @@ public class Widgets_VisifireWidget : UserControl, IWidget
     strPoshCode = tmpPoshCode;
     executePowerShellCode(tmpPoshCode);
     strHtmlRender = strResult;
+    State.Nodes().OfType<XCData>().Remove();
     State.Add(new XCData(strResult));
     string tmpwidth = PoshHeight.Text;
     string tmpheight = PoshWidth.Text;
