@@ -141,7 +141,7 @@ namespace PoshBoard.Tests
         [Fact]
         public void SaveWidgetsAndSavePagesWriteWhatLoadConfigReadsBack()
         {
-            Site.Open();
+            Site.Open("bob", "BUILTIN\\Administrators");
             PBConfiguration config = service.LoadConfig();
             config.PoshBoardWidgets.RemoveAt(2);
             config.PoshBoardWidgets[0].Height = 120;
@@ -165,7 +165,7 @@ namespace PoshBoard.Tests
         [Fact]
         public void SaveConfigWritesTheWidgetsAsTheSignedInUser()
         {
-            Site.Open();
+            Site.Open("bob", "BUILTIN\\Administrators");
             PBConfiguration config = service.LoadConfig();
             config.PoshBoardWidgets.RemoveAt(0);
             config.PoshBoardWidgets[0].Code = "'memory'";
@@ -182,15 +182,24 @@ namespace PoshBoard.Tests
         [Fact]
         public void SaveSuperAdminsNamesTheAdministratorsByUserOrGroup()
         {
-            Site.Open("alice", "Everyone");
+            string file = Site.Open("alice", "Everyone");
+            Assert.False(service.CheckSuperAdmin());
+            PBConfiguration config = service.LoadConfig();
+            Assert.Throws<UnauthorizedAccessException>(() => service.SaveSuperAdmins(new PBWidget { Accesses = new List<Access> { Member("alice", "User") } }));
+            Assert.Throws<UnauthorizedAccessException>(() => service.SaveConfig(config));
+            Assert.Throws<UnauthorizedAccessException>(() => service.SaveWidgets(config));
+            Assert.Throws<UnauthorizedAccessException>(() => service.SavePages(config));
             Assert.False(service.CheckSuperAdmin());
 
+            Site.SignIn(file, "bob", "BUILTIN\\Administrators");
             service.SaveSuperAdmins(new PBWidget { Accesses = new List<Access> { Member("ALICE", "User"), Member("Ops", "Group") } });
 
             Assert.Equal(new[] { ("ALICE", "User"), ("Ops", "Group") }, service.LoadSuperAdmins().Select(a => (a.AccessName, a.AccessMemberType)));
+            Assert.False(service.CheckSuperAdmin());
+            Site.SignIn(file, "alice", "Everyone");
             Assert.True(service.CheckSuperAdmin());
             Assert.True(service.GetCurrentUserConfig().IsAdmin);
-            Site.Open("bob", "ops");
+            Site.SignIn(file, "bob", "ops");
             service.SaveSuperAdmins(new PBWidget { Accesses = new List<Access> { Member("Ops", "Group") } });
             Assert.True(service.CheckSuperAdmin());
         }

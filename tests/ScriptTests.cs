@@ -45,10 +45,12 @@ $grid");
             Assert.Equal(true, Site.Prop(box, "AcceptReturn"));
         }
 
-        [Fact]
-        public void OtherOutputBecomesItsOutStringText()
+        [Theory]
+        [InlineData("@{ Answer = 42 }")]
+        [InlineData("[pscustomobject]@{ Answer = 42 }")]
+        public void OtherOutputBecomesItsOutStringText(string code)
         {
-            PBElement box = Site.Run("@{ Answer = 42 }");
+            PBElement box = Site.Run(code);
 
             Assert.Equal("TextBox", box.Type);
             Assert.Contains("Answer", (string)Site.Prop(box, "Text"));
@@ -66,6 +68,14 @@ $grid");
 
             Assert.Equal("ERROR", error.Type);
             Assert.Contains(message, error.Name);
+        }
+
+        [Fact]
+        public void EachRunClosesItsRunspace()
+        {
+            string opened = "@(Get-Runspace | Where-Object { $_.RunspaceStateInfo.State -eq 'Opened' }).Count";
+
+            Assert.Equal(Site.Prop(Site.Run(opened), "Text"), Site.Prop(Site.Run(opened), "Text"));
         }
 
         [Fact]

@@ -26,6 +26,11 @@ namespace PoshBoard.Tests
             return Path.Combine(folder, "PoshBoardWebConfig.xml");
         }
 
+        public static void SignIn(string file, string user, params string[] groups)
+        {
+            HttpContext.Current = new HttpContext(Path.GetDirectoryName(file), new WindowsIdentity(user, groups));
+        }
+
         public static PBElement Run(string code, bool impersonation = false)
         {
             Open();

@@ -197,6 +197,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SaveWidgets(PBConfiguration currentConfig)
         {
+            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
             XDocument xdoc = XDocument.Load(System.Web.HttpContext.Current.Server.MapPath("PoshBoardWebConfig.xml"));
             XElement Widgets = xdoc.Element("Configuration").Element("Widgets");
             
@@ -273,6 +274,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SavePages(PBConfiguration config)
         {
+            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
             List<PBPage> currentPages = config.PoshBoardPages;
             XDocument xdoc = XDocument.Load(System.Web.HttpContext.Current.Server.MapPath("PoshBoardWebConfig.xml"));
             XElement pagesElement = xdoc.Element("Configuration").Element("Pages");
@@ -596,6 +598,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SaveConfig(PBConfiguration currentConfig)
         {
+            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
 
             XDocument xdoc;
             WindowsImpersonationContext wic;
@@ -707,6 +710,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SaveSuperAdmins(PBWidget adminsList)
         {
+            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
             XDocument xdoc = XDocument.Load(System.Web.HttpContext.Current.Server.MapPath("PoshBoardWebConfig.xml"));
 
             xdoc.Element("Configuration").Element("Admins").DescendantNodes().Remove();
@@ -884,6 +888,7 @@ namespace PoshBoard.Web
             PBElement result = new PBElement();
             code = RemoveBypass(code);
             WindowsImpersonationContext wic = null;
+            Runspace poshRunspace = null;
             try
             {
                 WindowsIdentity ID = (WindowsIdentity)HttpContext.Current.User.Identity;
@@ -894,7 +899,7 @@ namespace PoshBoard.Web
                 InitialSessionState poshSession = InitialSessionState.CreateDefault();
                 foreach (CmdletConfigurationEntry cmdlet in new PoshBoard.PowerShell.PoshBoardSnapIn().Cmdlets)
                     poshSession.Commands.Add(new SessionStateCmdletEntry(cmdlet.Name, cmdlet.ImplementingType, cmdlet.HelpFileName));
-                Runspace poshRunspace = RunspaceFactory.CreateRunspace(poshSession);
+                poshRunspace = RunspaceFactory.CreateRunspace(poshSession);
                 poshRunspace.Open();
                 Pipeline pipeline = poshRunspace.CreatePipeline();
                 pipeline.Commands.AddScript(code);
@@ -903,7 +908,7 @@ namespace PoshBoard.Web
                 //Check output object type          
                 //if output is not PBElement, convert it to string then to PBElement type textbox.
                 Type objType = results[0].ImmediateBaseObject.GetType();
-                if (objType.Name != "PBElement" && objType.Name !="PSCustomObject")
+                if (objType.Name != "PBElement")
                 {
                     if (objType.Name == "String")
                     {
@@ -939,6 +944,13 @@ namespace PoshBoard.Web
                 errorScript.Type = "ERROR";
                 errorScript.Name = ex.Message;
                 result = errorScript;   
+            }
+            finally
+            {
+                if (poshRunspace != null)
+                {
+                    poshRunspace.Dispose();
+                }
             }
             
             return result;
