@@ -159,8 +159,7 @@ namespace DevExpress.Windows.Controls.Internal {
 						visibleElementAfterLine = endEmpty >= Children.Count ? null : (object)Children[endEmpty];
 						ShowLineEventArgs showLineEvent = new ShowLineEventArgs(Children[i], visibleElementAfterLine);
 						showLineHandler(this, showLineEvent);
-						if(!showLineEvent.ShowLine)
-							line.Opacity = 0;
+						line.Opacity = showLineEvent.ShowLine ? 1 : 0;
 					}
 					orderedElements.Add(line);
 				}
@@ -187,10 +186,10 @@ namespace DevExpress.Windows.Controls.Internal {
 		/// </summary>
 		protected virtual void ClearLines() {
 			Lines.Clear();
-			CachedLines.Clear();
 			for(int i = Children.Count - 1; i >= 0; i--) {
 				if(IsPanelLine(Children[i])) Children.RemoveAt(i);
 			}
+			CachedLines.Clear();
 		}
 		/// <summary>
 		/// Order matters: existing lines are collected while CachedLines still describes them, the
