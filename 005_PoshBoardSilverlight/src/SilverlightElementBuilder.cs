@@ -906,7 +906,7 @@ namespace PoshBoard.Silverlight
                                                     dataSeries.LegendText = serie.LegendText;
 
                                                 }
-                                                else if (serie.RenderAs.ToLower() == "pie" && serie.LegendText == null )
+                                                else if (serie.RenderAs != null && serie.RenderAs.ToLower() == "pie" && serie.LegendText == null )
                                                 {
                                                     dataSeries.ShowInLegend = true;
                                                 }
@@ -1068,14 +1068,15 @@ namespace PoshBoard.Silverlight
                 item = new CoverFlowItemControl();
                 // Only textbox, textblock, chart, datagrid, dashboard and grid children get
                 // content; other types leave an empty item. The cast requires RenderElement to
-                // return that exact control type, or it throws.
+                // return that exact control type, or it throws; a text block is built directly,
+                // since RenderElement knows only the type "TextBlock" and not "textblock".
                 switch (i.Type.ToLower())
                 {
                     case "textbox":
                         item.Content = (TextBox)RenderElement(i);
                         break;
                     case "textblock":
-                        item.Content = (TextBlock)RenderElement(i);
+                        item.Content = CreateTextBlock(i);
                         break;
                     case "chart":
                         item.Content = (Chart)RenderElement(i);
@@ -1099,8 +1100,7 @@ namespace PoshBoard.Silverlight
 
         /// <summary>
         /// Keeps each cover-flow item sized relative to the carousel. Example: a 620x440 control
-        /// gives items of 400x400 (620/1.55 and 440/1.1). Every item's Content must be a
-        /// FrameworkElement, or the cast throws.
+        /// gives items of 400x400 (620/1.55 and 440/1.1). An item left empty is skipped.
         /// </summary>
         void CoverFlow_SizeChanged(object sender, SizeChangedEventArgs e)
         {
@@ -1108,7 +1108,9 @@ namespace PoshBoard.Silverlight
 
             foreach (CoverFlowItemControl item in control.Items)
             {
-                FrameworkElement element = (FrameworkElement)item.Content;
+                FrameworkElement element = item.Content as FrameworkElement;
+                if (element == null)
+                    continue;
                 element.Width = control.ActualWidth / 1.55;
                 element.Height = control.ActualHeight / 1.1;
             }

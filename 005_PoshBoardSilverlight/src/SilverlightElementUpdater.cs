@@ -66,7 +66,7 @@ namespace PoshBoard.Silverlight
             {
                 // Target panels are paired with source panels by the name of their content. A
                 // target index past the end of source, or an empty source, takes the else branch.
-                if (targetCounter <= source.Items.Count && source.Items.Count > 0)
+                if (targetCounter < source.Items.Count && source.Items.Count > 0)
                 {
                    
                     DragDockPanel targetPanel= (DragDockPanel)target.Items[targetCounter];
@@ -77,9 +77,11 @@ namespace PoshBoard.Silverlight
                         if (targetChild.Name==sourceChild.Name)
                         {
                          
-                            // This only reassigns the loop variable, so the panel in source keeps
-                            // its old content.
-                            sourceChild = targetChild;
+                            // The fresh content leaves its target panel (an element has one parent)
+                            // and replaces the old content of the panel in source.
+                            targetPanel.Content = null;
+                            sourcePanel.Content = targetChild;
+                            break;
                         }
                     }
                 }
@@ -87,9 +89,14 @@ namespace PoshBoard.Silverlight
                 {   
                     DragDockPanel _tempPanel = new DragDockPanel();
                    DragDockPanel newPanel= (DragDockPanel)target.Items[targetCounter];
-                   // The target panel's content is added to source as a new item, not the panel
-                   // itself.
-                   source.Items.Add(newPanel.Content);
+                   // The target panel's content moves into a new panel with the same header,
+                   // which source takes as a new item.
+                   object newContent = newPanel.Content;
+                   newPanel.Content = null;
+                   _tempPanel.Margin = newPanel.Margin;
+                   _tempPanel.Header = newPanel.Header;
+                   _tempPanel.Content = newContent;
+                   source.Items.Add(_tempPanel);
                     
                 }
                 
@@ -201,9 +208,10 @@ namespace PoshBoard.Silverlight
                     {
                         for (int newData = source.Series[dataSeriesCounter].DataPoints.Count; newData < target.Series[dataSeriesCounter].DataPoints.Count; newData++)
                         {
-                            // Unlike the first-time path, these points are added as the target's
-                            // own DataPoint objects, not as copies.
-                            source.Series[dataSeriesCounter].DataPoints.Add(target.Series[dataSeriesCounter].DataPoints[newData]);
+                            // As in the first-time path, the points are added as copies, so that no
+                            // point is owned by both charts.
+                            DataPoint dataPoint = target.Series[dataSeriesCounter].DataPoints[newData];
+                            source.Series[dataSeriesCounter].DataPoints.Add(new DataPoint { YValue = dataPoint.YValue, AxisXLabel = dataPoint.AxisXLabel, ToolTipText = dataPoint.ToolTipText });
                         }
 
                     }

@@ -74,8 +74,10 @@ namespace PoshBoard.Silverlight.Controls
                 Canvas c = ((Canvas)(this.CoverFlowControl.SelectedItem));
                 Widget wid = ((Widget)(c.Children[0]));
                 wid.Update();
-                // Each call adds one more handler, so repeated updates fire UpdateBig once per
-                // handler added.
+                // Only the selected cover feeds the big copy, with one handler however often
+                // this runs.
+                foreach (Canvas cover in this.CoverFlowControl.Items)
+                    ((Widget)(cover.Children[0])).PropertyChanged -= Widget_PropertyChanged;
                 wid.PropertyChanged += Widget_PropertyChanged;
             }
             else

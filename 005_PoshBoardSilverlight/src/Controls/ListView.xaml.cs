@@ -40,6 +40,10 @@ namespace PoshBoard.Silverlight.Controls
                 Canvas c2 = ((Canvas)(stack.Children[1]));
                 Widget curWidget = ((Widget)(c2.Children[0]));
                 // The handler is added before Update so the change it raises reaches the big copy.
+                // Only the selected widget feeds the big copy, with one handler however often
+                // this runs.
+                foreach (ListBoxItem item in this.WidgetListBox.Items)
+                    ((Widget)(((Canvas)(((Panel)(item.Content)).Children[1])).Children[0])).PropertyChanged -= currentWidget_PropertyChanged;
                 curWidget.PropertyChanged += currentWidget_PropertyChanged;
                 curWidget.Update();
             }

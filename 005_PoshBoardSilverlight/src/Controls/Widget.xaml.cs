@@ -282,6 +282,7 @@ namespace PoshBoard.Silverlight.Controls
         public void UpdateCode(string code)
         {
             currentWidget.Code = code;
+            UpdateBackCode();
             if (CurrentPortal.Instance.DebugMode)
             {
                 DebugBox.Text += "#######################################\r\n";
@@ -293,7 +294,7 @@ namespace PoshBoard.Silverlight.Controls
                  DebugScroll.UpdateLayout();
                  DebugScroll.ScrollToVerticalOffset(double.MaxValue);
             }
-            proxy.GeneratePBElementAsync(code, currentWidget.IsImpersonated);
+            proxy.GeneratePBElementAsync(backCode, currentWidget.IsImpersonated);
         }
         public void Refresh()
         {
@@ -301,6 +302,7 @@ namespace PoshBoard.Silverlight.Controls
             {
                 FlipControl.Rotate();
             }
+            refreshTrigger = true;
             proxyRef = new PowerShellProxy();
             proxy = proxyRef.Proxy;
             proxy.UpdatePBelementCompleted += new EventHandler<UpdatePBelementCompletedEventArgs>(Proxy_UpdatePBelementCompleted);
@@ -397,7 +399,7 @@ namespace PoshBoard.Silverlight.Controls
                 refreshTrigger = false;
             }
 
-            currentWidget.FrontScript = e.Result;
+            currentWidget.FrontScript = e.Error == null ? e.Result : new PBElement { Type = "ERROR", Name = e.Error.Message };
 
             WidgetResult = currentWidget;
 
@@ -450,7 +452,7 @@ namespace PoshBoard.Silverlight.Controls
         void Proxy_GeneratePBElementCompleted(object sender, GeneratePBElementCompletedEventArgs e)
         {
             TimeSpan TimeToExec = DateTime.Now - ScriptExecution;
-            currentWidget.FrontScript = e.Result;
+            currentWidget.FrontScript = e.Error == null ? e.Result : new PBElement { Type = "ERROR", Name = e.Error.Message };
             if (CurrentPortal.Instance.DebugMode){
                 if (CurrentPortal.Instance.DebugMode)
                 {
@@ -704,7 +706,7 @@ Update();
 
         private void SaveConfig_Click(object sender, RoutedEventArgs e)
         {
-            proxy.SavePageAsync(CurrentPortal.Instance.CurrentPage);
+            new PowerShellProxy().Proxy.SavePageAsync(CurrentPortal.Instance.CurrentPage);
         }
         private void Debug_Click(object sender, RoutedEventArgs e)
         {

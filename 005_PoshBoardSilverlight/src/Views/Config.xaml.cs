@@ -64,6 +64,11 @@ namespace PoshBoard.Silverlight.Views
         /// </summary>
         void proxy_SaveWidgetsConfigCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                new ErrorWindow(e.Error).Show();
+                return;
+            }
             CurrentUser.Instance.CurrentUserInfo.UserWidgets = currentConfig.PoshBoardWidgets;
             CurrentPortal.Instance.LastWidgetSelected = 0;
             StatusBarState.Instance.StatusBar = "SaveComplete";
@@ -95,6 +100,11 @@ namespace PoshBoard.Silverlight.Views
         /// </summary>
         void Proxy_SavePagesCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                new ErrorWindow(e.Error).Show();
+                return;
+            }
             StatusBarState.Instance.StatusBar = "SaveComplete";
             currentUser.UserPages =  currentConfig.PoshBoardPages;
             CurrentUser.Instance.CurrentUserInfo.UserPages = currentConfig.PoshBoardPages;
@@ -431,7 +441,10 @@ namespace PoshBoard.Silverlight.Views
                     }
                     // Deleting a widget does not remove it from page WidgetLists, which may hold
                     // the same objects (see Addwidget_Click).
-                    WidgetsList.SelectedIndex = 0;
+                    if (WidgetsList.Items.Count > 0)
+                    {
+                        WidgetsList.SelectedIndex = 0;
+                    }
                     break;
 
             }
@@ -530,10 +543,15 @@ namespace PoshBoard.Silverlight.Views
 
         private void SetHeight_Click(object sender, RoutedEventArgs e)
         {
+            // Text that is not a whole number, such as "12.5" or an empty box, is not set and
+            // the box stays marked.
+            int height;
+            if (!int.TryParse(HeightSetter.Text, out height))
+            {
+                return;
+            }
             HeightSetter.Background = new SolidColorBrush(ColorConverter.GetColor("White"));
-            // Convert.ToInt32 throws on text that is not a whole number, such as "12.5" or an
-            // empty box. Nothing here catches it.
-            currentConfig.PoshBoardWidgets[WidgetsList.SelectedIndex].Height = Convert.ToInt32(HeightSetter.Text);
+            currentConfig.PoshBoardWidgets[WidgetsList.SelectedIndex].Height = height;
             StatusBarState.Instance.StatusBar = "HeightSet";
             originalHeight = HeightSetter.Text;
             SetHeight.IsEnabled = false;
@@ -1016,7 +1034,7 @@ namespace PoshBoard.Silverlight.Views
         }
 
         /// <summary>
-        /// After the rebuild the first widget is selected. The widget itself stays in
+        /// After the rebuild the first widget, if any, is selected. The widget itself stays in
         /// PoshBoardWidgets; only the page's reference is removed.
         /// </summary>
         private void DeleteWidget_Click(object sender, RoutedEventArgs e)
@@ -1028,7 +1046,10 @@ namespace PoshBoard.Silverlight.Views
             {
                 PageWidgetsList.Items.Add(new ListBoxItem { Content = w.Name });
             }
-            PageWidgetsList.SelectedIndex = 0;
+            if (PageWidgetsList.Items.Count > 0)
+            {
+                PageWidgetsList.SelectedIndex = 0;
+            }
             PageWidgetsList.UpdateLayout();
         }
 

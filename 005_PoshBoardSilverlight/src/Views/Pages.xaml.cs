@@ -117,8 +117,8 @@ namespace PoshBoard.Silverlight.Views
         {
             // Widgets are only updated when a manual or live refresh is flagged on the portal. The
             // host used depends on the page type, and that host must have been built by
-            // LoadPageWidgets for the same type.
-            if (CurrentPortal.Instance.Refresh || CurrentPortal.Instance.LiveRefresh)
+            // LoadPageWidgets for the same type, which it does only for a page with widgets.
+            if ((CurrentPortal.Instance.Refresh || CurrentPortal.Instance.LiveRefresh) && CurrentPortal.Instance.CurrentPage.WidgetList.Count > 0)
             {
                 switch (CurrentPortal.Instance.CurrentPage.Type)
                 {

@@ -160,11 +160,11 @@ namespace PoshBoard.Silverlight
             if (CurrentPortal.Instance.LiveRefresh == true || CurrentPortal.Instance.Refresh == true)
             {
 
-                // Assumes the first child is a Widget. If the grid holds the "No Script Input"
-                // TextBox, this cast throws.
-                Widget x = (Widget)WidgetGrid.Children[0];
-
-                x.Update();
+                // The grid holds the "No Script Input" TextBox instead of a Widget when the
+                // script is empty, and then there is nothing to update.
+                Widget x = WidgetGrid.Children[0] as Widget;
+                if (x != null)
+                    x.Update();
             }
 
         }
