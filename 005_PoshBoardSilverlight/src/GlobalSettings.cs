@@ -90,6 +90,7 @@ namespace PoshBoard.Silverlight
             // The first argument must match an endpoint configuration name in the client config,
             // or the constructor throws.
             proxy = new PowerShellServiceClient("CustomBinding_PowerShellService", epa); 
+            GlobalSettings.Proxy = proxy;
             
 
         }

@@ -77,6 +77,13 @@ namespace PoshBoard.Silverlight
            
         }
 
+        // Executes when the user leaves this page: the next visit builds a new page, which
+        // subscribes again.
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            CurrentPage.Instance.PropertyChanged -= CurrentPage_PropertyChanged;
+        }
+
         /*####################EVENTS#################################################
         ##########################################################################*/
 
@@ -85,6 +92,11 @@ namespace PoshBoard.Silverlight
         /// </summary>
         void Proxy_SaveScriptCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                new ErrorWindow(e.Error).Show();
+                return;
+            }
             StatusBarState.Instance.StatusBar = "ScriptSaved";
         }
         /// <summary>
@@ -263,7 +275,7 @@ namespace PoshBoard.Silverlight
         {
             //set the current code
             currentPage.Code = GuiInput.Text;
-            currentPage.PBElement = e.Result;
+            currentPage.PBElement = e.Error == null ? e.Result : new PoshBoard.UIClasses.PBElement { Type = "ERROR", Name = e.Error.Message };
 
             //clear existing data
             reply.Children.Clear();
@@ -307,7 +319,7 @@ namespace PoshBoard.Silverlight
             if (CurrentPage.Instance.LiveRefresh)
             {
                 //Get the current pbelement
-                currentPage.PBElement = e.Result;
+                currentPage.PBElement = e.Error == null ? e.Result : new PoshBoard.UIClasses.PBElement { Type = "ERROR", Name = e.Error.Message };
 
                 //Make the builder
                 var builder = new SilverlightElementBuilder();

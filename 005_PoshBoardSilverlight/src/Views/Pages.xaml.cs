@@ -589,6 +589,8 @@ namespace PoshBoard.Silverlight.Views
             // callbacks run, one per user widget.
             FluxJpeg.Core.Encoder.JpegEncoder encoder = new FluxJpeg.Core.Encoder.JpegEncoder(decodedJpeg, 100, jpegStream);
             encoder.Encode();
+            // The encoder leaves the stream at its end; the bitmap reads it from the start.
+            jpegStream.Seek(0, System.IO.SeekOrigin.Begin);
             // BitmapImage and Image are UI objects, so they must be created on the UI thread. This
             // work is queued here instead of running on the pool thread that did the encoding.
             this.Dispatcher.BeginInvoke(() =>
@@ -863,7 +865,7 @@ namespace PoshBoard.Silverlight.Views
 
         private void RenameWidget_Click(object sender, RoutedEventArgs e)
         {
-            if (WidgetRename.Text.Length > 0)
+            if (WidgetRename.Text.Length > 0 && PagesWidgetsList.SelectedIndex != -1)
             {
                 var selectedItem = PagesWidgetsList.SelectedIndex;
                 // The new name is written to the model, and the reload lists it.

@@ -602,12 +602,12 @@ namespace PoshBoard.Silverlight
                 ControlsList.Items.RemoveAt(temp);
 
                 // Selection moves to the previous item. After removing index 0, index 0 is
-                // reselected, and on an empty list that selection is rejected.
+                // reselected, and an empty list selects nothing.
                 if (temp > 0)
                 {
                     ControlsList.SelectedIndex = temp - 1;
                 }
-                else if (temp == 0)
+                else if (temp == 0 && ControlsList.Items.Count > 0)
                 {
                     ControlsList.SelectedIndex = 0;
                 }
@@ -675,6 +675,11 @@ namespace PoshBoard.Silverlight
         private void ChangeControl_Click(object sender, RoutedEventArgs e)
         {
             int temp = ControlsList.SelectedIndex;
+            // With no control selected there is nothing to change.
+            if (temp == -1)
+            {
+                return;
+            }
             PBBackConfigItem back = new PBBackConfigItem();
 
             back.Name = ControlName.Text;
@@ -684,8 +689,7 @@ namespace PoshBoard.Silverlight
             back.Label = ControlLabel.Text;
             back.SelectedValue = ControlSelectedValue.Text;
 
-            // Replaces the item at the selected index with a new object. This assumes an item is
-            // selected.
+            // Replaces the item at the selected index with a new object.
             currentWidget.BackConfigItems[ControlsList.SelectedIndex] = back;
 
 
