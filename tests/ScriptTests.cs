@@ -123,7 +123,9 @@ $target = New-PBTextBox -Name T
 $combo = New-PBComboBox -Name C -Items @('a', 'b') -SelectionChanged (New-PBEvent -Target $target -Script 'x' -References @('C'))
 $list = New-PBListBox -Name L -Items @('z') -FontSize 9
 $button = New-PBButton -Name B -Click (New-PBEvent -Name Click -Target 'T' -Script 'y') -LivePlay
-New-PBGrid -Content @($target, $combo, $list, $button)");
+$lists = 'L1', 'L2' | New-PBListBox -Items @('z') -TextAlignment Left
+$combos = 'C1', 'C2' | New-PBComboBox -Items @('a') -TextAlignment Left
+New-PBGrid -Content @($target, $combo, $list, $button, $lists[1], $combos[1])");
 
             PBElement combo = grid.Content[1], list = grid.Content[2], button = grid.Content[3];
             Assert.Equal(new[] { "a", "b" }, combo.Content.Select(i => Site.Prop(i, "Text")));
@@ -133,6 +135,10 @@ New-PBGrid -Content @($target, $combo, $list, $button)");
             Assert.Equal(("ListBox", "z", 9), (list.Type, Site.Prop(list.Content[0], "Text"), Site.Prop(list, "FontSize")));
             PBEvent click = button.Events.Single();
             Assert.Equal(("y", "T", "B", "True"), (click.Script, click.Target, click.Source, Site.Prop(button, "LivePlay")));
+            Assert.Equal(("L2", 1, "C2", 1), (grid.Content[4].Name, grid.Content[4].Content.Count, grid.Content[5].Name, grid.Content[5].Content.Count));
+            PBElement positional = Site.Run("$p = New-PBButton P; Add-PBEvent $p -Name Click -Script 'z' -Target ('T' | Write-Output) -References ('T', 'C' | ForEach-Object { $_ }); $p");
+            Assert.Equal(("P", "T"), (positional.Name, positional.Events.Single().Target));
+            Assert.Equal(new[] { "T", "C" }, positional.Events.Single().References);
         }
 
         [Fact]
@@ -160,7 +166,8 @@ $chart");
 $hand = New-PBDataGrid -Name Hand -Columns @('a') -ColumnsType string
 Add-PBGridColumns $hand @((New-PBGridColumn -Name Extra -DataType String -Data @('x')))
 $piped = [pscustomobject]@{ N = 'p'; V = 1 }, [pscustomobject]@{ N = 'q'; V = 2.5 } | Out-PBDataGrid -Name Piped
-New-PBGrid -Content @($hand, $piped)");
+$picked = [pscustomobject]@{ N = 'p'; V = 1 } | Out-PBDataGrid -Properties @('Missing', 'V')
+New-PBGrid -Content @($hand, $piped, $picked)");
 
             PBElement hand = grid.Content[0], piped = grid.Content[1];
             Assert.Equal(("DataGrid", "Extra", "x"), (hand.Type, hand.GridColumns.Single().Name, hand.GridColumns[0].Data.Single()));
@@ -168,6 +175,7 @@ New-PBGrid -Content @($hand, $piped)");
             Assert.Equal(new[] { ("N", "String"), ("V", "Double") }, piped.GridColumns.Select(c => (c.Name, c.DataType)));
             Assert.Equal(new object[] { "p", "q" }, piped.GridColumns[0].Data);
             Assert.Equal(new object[] { 1.0, 2.5 }, piped.GridColumns[1].Data);
+            Assert.Equal(new[] { ("Missing", ""), ("V", (object)1.0) }, grid.Content[2].GridColumns.Select(c => (c.Name, c.Data.Single())));
         }
     }
 }

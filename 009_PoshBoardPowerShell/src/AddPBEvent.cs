@@ -69,7 +69,7 @@ namespace PoshBoard.PowerShell
                     UIevent.Script = _Script;
 
                     //IF the _Target variable is a PSObject it must extract base object and the name
-                    if (_Target.GetType() == typeof(PSObject))
+                    if (_Target.GetType() == typeof(PSObject) && ((PSObject)_Target).ImmediateBaseObject is PBElement)
                     {
                         PSObject psObject = ((PSObject)_Target);
                         PBElement element = (PBElement)psObject.ImmediateBaseObject;
@@ -77,7 +77,7 @@ namespace PoshBoard.PowerShell
                     }
                     else
                     {
-                        UIevent.Target = (string)_Target;
+                        UIevent.Target = _Target.ToString();
                     }
 
                     // The source is always the name of the element the event belongs to.
@@ -88,7 +88,7 @@ namespace PoshBoard.PowerShell
                         {
                             // Each reference is stored as a name, taken from an element or used
                             // directly as a string.
-                            if (reference.GetType() == typeof(PSObject))
+                            if (reference.GetType() == typeof(PSObject) && ((PSObject)reference).ImmediateBaseObject is PBElement)
                             {
                                 PSObject psObject = ((PSObject)reference);
                                 PBElement element = (PBElement)psObject.ImmediateBaseObject;
@@ -96,7 +96,7 @@ namespace PoshBoard.PowerShell
                             }
                             else
                             {
-                                UIevent.References.Add((string)reference);
+                                UIevent.References.Add(reference.ToString());
                             }
                         }
                     }

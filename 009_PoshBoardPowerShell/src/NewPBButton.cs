@@ -137,7 +137,7 @@ namespace PoshBoard.PowerShell
         }
 
         private PBEvent _click;
-        [Parameter(Position = 11, Mandatory=false)]
+        [Parameter(Position = 12, Mandatory=false)]
         public PBEvent Click
         {
             get

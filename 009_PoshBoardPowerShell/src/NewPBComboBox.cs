@@ -149,7 +149,7 @@ namespace PoshBoard.PowerShell
 
                         //if the content given is not empty
             if (_Content != null)
-                element.Content = _Content;
+                element.Content = new List<PBElement>(_Content);
 
             if (_FontSize > 0)
                 element.Properties = PropUpdater.Update(element.Properties, "FontSize", _FontSize);

@@ -155,11 +155,10 @@ namespace PoshBoard.PowerShell
                 el.Name = "ListBox__" + RandomGenerator.NextValue().ToString();
             else
                 el.Name = this._Name;
-            // Content is swapped for the field's list before items are added, so items land in
-            // that list, and it is the same list object for every record this cmdlet instance
-            // processes.
+            // Content starts as a copy of the given list, so the items of one record do not land
+            // in the list that every record this cmdlet instance processes shares.
             if (_Content != null)
-                el.Content = this._Content;
+                el.Content = new List<PBElement>(this._Content);
 
             // Zero or negative sizes leave the 0 placeholder in place.
             if (_FontSize > 0)

@@ -346,9 +346,9 @@ namespace PoshBoard.PowerShell
                 {
                     foreach (object propName in Properties)
                     {
-                        // A requested name that the first object lacks gets no column, yet the
-                        // data loop below still advances the index for it, so later values shift
-                        // left into the wrong columns or fall past the end.
+                        // A requested name that the first object lacks gets a String column of
+                        // empty values, so the data loop below, which advances the index for
+                        // every name, keeps each value in its own column.
                         PSPropertyInfo property = _inputObject[0].Properties[(string)propName];
                         PBGridColumn column = new PBGridColumn();
                         column.Data = new List<object>();
@@ -363,8 +363,10 @@ namespace PoshBoard.PowerShell
                                 column.DataType = "Double";
                             else
                                 column.DataType = "String";
-                            _columns.Add(column);
                         }
+                        else
+                            column.DataType = "String";
+                        _columns.Add(column);
                     }
                     _first = false;
                 }
