@@ -44,6 +44,7 @@ namespace Poshboard.Widgets.Default
         List<string> References = new List<string>();
         string LastExecution = "";
         bool GuiRaised;
+        string OrderScript;
         TextBox TargetTextBox = new TextBox();
         Chart TargetChart = new Chart();
         DragDockPanelHost TargetDragDock = new DragDockPanelHost();
@@ -199,8 +200,8 @@ namespace Poshboard.Widgets.Default
                     case "FlipBook":
                         this.RenderTypeSelector.SelectedItem = "FlipBook";
                         break;
-                    case "GUI":
-                        this.RenderTypeSelector.SelectedItem = "GUI";
+                    case "Gui":
+                        this.RenderTypeSelector.SelectedItem = "Gui";
                         break;
                     case "Dashboard":
                         this.RenderTypeSelector.SelectedItem = "Dashboard";
@@ -261,6 +262,7 @@ namespace Poshboard.Widgets.Default
                 LastExecution = "play";
                 SaveState();
                 PlayEnabled = true;
+                GuiRaised = false;
                 Play.Content = "Stop";
                 Snapshot.IsEnabled = false;
                 ScriptBox.Visibility = Visibility.Collapsed;
@@ -300,6 +302,7 @@ namespace Poshboard.Widgets.Default
             LastExecution = "snapshot";
             SaveState();
             SnapShotClicked = true;
+            GuiRaised = false;
             Snapshot.IsEnabled = false;
             ScriptBox.Visibility = Visibility.Collapsed;
             RenderType = RenderTypeSelector.SelectedItem.ToString();
@@ -377,6 +380,9 @@ namespace Poshboard.Widgets.Default
 
         void wdInitializeDuplex(object orderchan)
         {
+            // Posted to the UI thread with the script to send; the channel callbacks that send it
+            // run on other threads and cannot read the script box.
+            OrderScript = (string)orderchan;
             this.uiThread.Post(SetConnectStatus, "Start Pending...");
 
             PollingDuplexHttpBinding pollingDuplexHttpBinding = new PollingDuplexHttpBinding()
@@ -444,7 +450,7 @@ namespace Poshboard.Widgets.Default
             }
             else if (PlayEnabled || SnapShotClicked)
             {
-                orderstring = ScriptBox.Text;
+                orderstring = OrderScript;
             }
             string actionurl = "";
             if (GuiRaised)
@@ -695,12 +701,10 @@ namespace Poshboard.Widgets.Default
             }
             catch (CommunicationObjectFaultedException)
             {
-                // stop
+                // stop: a faulted channel cannot be closed, only aborted
                 this.uiThread.Post(SetConnectStatus, "Stop Pending...");
-                IAsyncResult closeResult = channel.BeginClose(
-                    wdOnCloseChannel, channel);
-                if (closeResult.CompletedSynchronously)
-                    wdCompleteCloseChannel(closeResult);
+                channel.Abort();
+                this.uiThread.Post(SetConnectStatus, "Duplex Offline");
             }
         }
         void wdOnCloseChannel(IAsyncResult result)
@@ -890,15 +894,18 @@ namespace Poshboard.Widgets.Default
         {
             Button pbButton = new Button();
             pbButton = (Button)sender;
+            // Each button keeps its own element, with its click event and references, in Tag.
+            PBElement buttonItem = (PBElement)pbButton.Tag;
+            PBEvent buttonEvent = buttonItem.Events.Find(ev => ev.Name == "Click" && ev.Script != null && ev.Script.Length > 0);
             foreach (KeyValuePair<string, string> kvp in controlsList)
             {
                 if (kvp.Key.ToLower() == pbButton.Name.ToLower())
                 {
-                    TargetName = pbeventCurrent.Target;
-                    GuiScriptCode = pbeventCurrent.Script;
-                    if (References.Count > 0)
+                    TargetName = buttonEvent.Target;
+                    GuiScriptCode = buttonEvent.Script;
+                    if (buttonItem.References.Count > 0)
                     {
-                        foreach (string reference in References)
+                        foreach (string reference in buttonItem.References)
                         {
                             
                             FrameworkElement content = reply;
@@ -906,11 +913,11 @@ namespace Poshboard.Widgets.Default
                             string TargetType = "";
                             foreach (KeyValuePair<string, string> controls in controlsType)
                             {
-                                if (controls.Key.ToLower() == reference)
+                                if (controls.Key.ToLower() == reference.ToLower())
                                 {
                                     ControlType = controls.Value;
                                 }
-                                if (controls.Key.ToLower() == TargetName)
+                                if (controls.Key.ToLower() == TargetName.ToLower())
                                 {
                                     TargetType = controls.Value;
                                 }
@@ -956,6 +963,7 @@ namespace Poshboard.Widgets.Default
             else
             {
                 TextBox txtBox = new TextBox();
+                this.reply.Children.Clear();
                 txtBox.Text = (string)text;
                 txtBox.Width = reply.ActualWidth;
                 txtBox.Height = reply.ActualHeight;
@@ -1071,12 +1079,24 @@ namespace Poshboard.Widgets.Default
                 else
                 {
                     Chart chart2 = CreateChart((PBElement)chart);
+                    // An update with more series than the chart on screen replaces it.
+                    if (chart2.Series.Count > _chart.Series.Count)
+                    {
+                        this.reply.Children.Clear();
+                        _chart = chart2;
+                        this.reply.Children.Add(_chart);
+                        return;
+                    }
                     for (int i = 0; i < chart2.Series.Count; i++)
                     {
                         for (int j = 0; j < chart2.Series[i].DataPoints.Count; j++)
                         {
+                            if (j >= _chart.Series[i].DataPoints.Count)
+                            {
+                                _chart.Series[i].DataPoints.Add(new Visifire.Charts.DataPoint());
+                            }
                             _chart.Series[i].DataPoints[j].YValue = chart2.Series[i].DataPoints[j].YValue;
-                            _chart.Series[i].DataPoints[j].Name = chart2.Series[i].DataPoints[j].Name;
+                            _chart.Series[i].DataPoints[j].AxisXLabel = chart2.Series[i].DataPoints[j].AxisXLabel;
                         }
                     }
                 }
@@ -1087,6 +1107,7 @@ namespace Poshboard.Widgets.Default
         {
             this.uiThread.Post(SetConnectStatus, "Duplex Online");
             DevExpress.AgDataGrid.AgDataGrid agGrid = CreateAgDataGrid((PBElement)grid);
+            this.reply.Children.Clear();
             this.reply.Children.Add(agGrid);
         }
 
@@ -1220,7 +1241,9 @@ namespace Poshboard.Widgets.Default
             controlsType.Clear();
             foreach (PBElement pbItem in pb.Content)
             {
-                controlsType.Add(pbItem.Name, pbItem.Type);
+                // Unnamed elements cannot be referenced, and a name given twice keeps its last type.
+                if (pbItem.Name != null)
+                    controlsType[pbItem.Name] = pbItem.Type;
                 switch (pbItem.Type.ToLower())
                 {
                     case "textbox":
@@ -1246,6 +1269,7 @@ namespace Poshboard.Widgets.Default
         SLMitsuControls.UCBook CreateFlipBook(PBElement flipbook)
         {
             SLMitsuControls.UCBook ucbook = new SLMitsuControls.UCBook();
+            BookPages.Clear();
             foreach (PBElement pbItem in flipbook.Content)
             {
                 switch (pbItem.Type.ToLower())
@@ -1946,6 +1970,7 @@ namespace Poshboard.Widgets.Default
                             pbeventCurrent.Script = pbEvent.Script;
                             pbeventCurrent.Target = pbEvent.Target;
                             controlsList[pbItem.Name] = pbEvent.Script;
+                            but.Tag = pbItem;
                             but.Click += new RoutedEventHandler(PBButtonClick);
                         }
                     }
