@@ -321,6 +321,13 @@ namespace Poshboard.Blacklight.Dashboard
         // Function called at the end of the PowerShell execution and WCF tunnel through the Poshboard Service
         private void webService_ReturnChartsCompleted(object sender, ReturnChartsCompletedEventArgs e)
         {
+            // A failed call shows its message in place of the loader
+            if (e.Error != null)
+            {
+                VisiChartGrid.Children.Remove(loadwait);
+                VisiChartGrid.Children.Add(new TextBox { Text = e.Error.Message, TextWrapping = System.Windows.TextWrapping.Wrap });
+                return;
+            }
             loadwait.Content = "\r\n[" + DateTime.Now.ToString() + "] Charts received ! computing Silverlight rendering... Content : " + e.Result.ToString();
 
             // Clearing Grid
@@ -336,7 +343,7 @@ namespace Poshboard.Blacklight.Dashboard
                     Test.TextAlignment = System.Windows.TextAlignment.Center;
                     Test.TextWrapping = System.Windows.TextWrapping.Wrap;
                     Test.Text = chart.xAxisLabel;
-                    VisiChartGrid.Children.RemoveAt(0);
+                    VisiChartGrid.Children.Remove(loadwait);
 
                     // Creates a wrapper "Document control" to wrap the chart and getting a title
                     DragDockPanel widget = new DragDockPanel();
