@@ -72,6 +72,7 @@ namespace Poshboard.Widgets.Designer
         bool RequestPending = false;
         public DateTime KeySpeed;
         int wordlength;
+        int wordEnd;
         bool listEmpty;
         bool AddReturn = false;
         double controlTop;
@@ -246,6 +247,7 @@ namespace Poshboard.Widgets.Designer
                 else
                 {
                     wordlength = GuiInput.SelectionStart - start;
+                    wordEnd = GuiInput.SelectionStart;
 
                     word = txt.Substring(
                         start,
@@ -431,7 +433,9 @@ namespace Poshboard.Widgets.Designer
         {
             if (e.Key == Key.Right)
             {
-                GuiInput.Text = GuiInput.Text.Substring(0,(GuiInput.Text.Length - wordlength));
+                // The completed word is replaced where it stands; the text after it is kept.
+                string rest = GuiInput.Text.Substring(wordEnd);
+                GuiInput.Text = GuiInput.Text.Substring(0, (wordEnd - wordlength));
                 if (!isParameter)
                 {
                     ActiveCmdlet = intellist.SelectedItem.ToString();
@@ -446,8 +450,10 @@ namespace Poshboard.Widgets.Designer
                     GuiInput.Text += intellist.SelectedItem.ToString() + " ";
                 }
 
+                int caret = GuiInput.Text.Length;
+                GuiInput.Text += rest;
                 GuiInput.Focus();
-                GuiInput.SelectionStart = GuiInput.Text.Length;
+                GuiInput.SelectionStart = caret;
 
             }
             else if (e.Key == Key.Left)
@@ -967,7 +973,8 @@ namespace Poshboard.Widgets.Designer
                         relWidth = true;
                         wi = _ctemp.Columns[i].ToString();
                         wi = wi.Substring(0, (wi.ToString().Length - 1));
-                        double w = Convert.ToDouble(wi);
+                        // A bare "*" is one share.
+                        double w = wi.Length == 0 ? 1 : Convert.ToDouble(wi);
                         wid = new GridLength(w, GridUnitType.Star);
                         loccol.Width = wid;
                     }
@@ -999,7 +1006,8 @@ namespace Poshboard.Widgets.Designer
                         relHeight = true;
                         hi = _ctemp.Rows[i].ToString();
                         hi = hi.Substring(0, (hi.ToString().Length - 1));
-                        double h = Convert.ToDouble(hi);
+                        // A bare "*" is one share.
+                        double h = hi.Length == 0 ? 1 : Convert.ToDouble(hi);
                         hig = new GridLength(h, GridUnitType.Star);
                         locrow.Height = hig;
                     }
@@ -1039,7 +1047,9 @@ namespace Poshboard.Widgets.Designer
 
             foreach (PBElement _PBo in _ctemp.Content)
             {
-                controlsType.Add(_PBo.Name, _PBo.Type);
+                // Unnamed elements cannot be referenced, and a name given twice keeps its last type.
+                if (_PBo.Name != null)
+                    controlsType[_PBo.Name] = _PBo.Type;
 
                 switch (_PBo.Type.ToLower())
                 {
@@ -1714,6 +1724,7 @@ namespace Poshboard.Widgets.Designer
                             pbeventCurrent.Target = evt.Target;
 
                             controlsList[pbItem.Name] = evt.Script;
+                            returnButton.Tag = pbItem;
                             returnButton.Click += new RoutedEventHandler(PBButtonClick);
                         }
                     }
@@ -1881,25 +1892,33 @@ namespace Poshboard.Widgets.Designer
             Button btn = new Button();
             btn = (Button)sender;
             FrameworkElement fe = reply;
+            // Each button keeps its own element, with its click event and references, in Tag.
+            PBElement buttonItem = (PBElement)btn.Tag;
+            PBEvent buttonEvent = buttonItem.Events.Find(evt => evt.Name == "Click" && evt.Script != null && evt.Script.Length > 0);
 
             foreach (KeyValuePair<string, string> it in this.controlsList)
             {
                 if (it.Key.ToLower() == btn.Name.ToLower())
                 {
-                    TargetName = pbeventCurrent.Target;
-                    ScriptCode = pbeventCurrent.Script;
-
-                    if (References.Count > 0)
+                    TargetName = buttonEvent.Target;
+                    ScriptCode = buttonEvent.Script;
+                    // The target's type decides how the order is sent, with or without references.
+                    foreach (KeyValuePair<string, string> kvps in this.controlsType)
                     {
-                        foreach (string _ref in References)
+                        if (kvps.Key.ToLower() == TargetName.ToLower()) { RenderType = kvps.Value; }
+                    }
+
+                    if (buttonItem.References.Count > 0)
+                    {
+                        foreach (string _ref in buttonItem.References)
                         {
                             fe = reply;
                             string _type = "";
 
                             foreach (KeyValuePair<string, string> kvps in this.controlsType)
                             {
-                                if (kvps.Key.ToLower() == _ref) { _type = kvps.Value; }
-                                if (kvps.Key.ToLower() == TargetName) { RenderType = kvps.Value; }
+                                if (kvps.Key.ToLower() == _ref.ToLower()) { _type = kvps.Value; }
+                                if (kvps.Key.ToLower() == TargetName.ToLower()) { RenderType = kvps.Value; }
                             }
 
                             switch (_type.ToLower())
@@ -1910,9 +1929,9 @@ namespace Poshboard.Widgets.Designer
                                     break;
                             }
                         }
-
-                        uiThread.Post(wdInitializeDuplex, ScriptCode);
                     }
+
+                    uiThread.Post(wdInitializeDuplex, ScriptCode);
                     break;
                 }
             }
