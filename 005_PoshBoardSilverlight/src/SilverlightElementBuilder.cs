@@ -46,7 +46,7 @@ namespace PoshBoard.Silverlight
 
 
         /// <summary>
-        /// Column and row entries may be "N*" strings (star share) or Int32/Double pixel sizes.
+        /// Column and row entries may be "N*" strings (star share, a bare "*" one share) or Int32/Double pixel sizes.
         /// Example: {"2*", 100} gives a column with 2 star shares and a 100-pixel column. Any other
         /// entry type adds a definition with default sizing. A null list gives one Auto column or
         /// row.
@@ -88,7 +88,8 @@ namespace PoshBoard.Silverlight
                     {
                         object val = o.ToString().Substring(0, o.ToString().Length - 1);
 
-                        double d = Convert.ToDouble(val);
+                        // A bare "*" is one share.
+                        double d = o.ToString() == "*" ? 1 : Convert.ToDouble(val);
                         GridLength g = new GridLength(d, GridUnitType.Star);
                         c.Width = g;
                     }
@@ -121,7 +122,8 @@ namespace PoshBoard.Silverlight
                     {
                         object val = o.ToString().Substring(0, o.ToString().Length - 1);
 
-                        double d = Convert.ToDouble(val);
+                        // A bare "*" is one share.
+                        double d = o.ToString() == "*" ? 1 : Convert.ToDouble(val);
                         GridLength g = new GridLength(d, GridUnitType.Star);
                         c.Height = g;
                     }

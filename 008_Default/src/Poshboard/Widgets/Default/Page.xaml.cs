@@ -1180,7 +1180,8 @@ namespace Poshboard.Widgets.Default
                     {
                         widthAutoSize = true;
                         object newWidth = (object)column.ToString().Substring(0, column.ToString().Length - 1);
-                        double starWidth = Convert.ToDouble(newWidth);
+                        // A bare "*" is one share.
+                        double starWidth = column.ToString() == "*" ? 1 : Convert.ToDouble(newWidth);
                         GridLength glength = new GridLength(starWidth, GridUnitType.Star);
                         columns.Width = glength;
                     }
@@ -1211,7 +1212,8 @@ namespace Poshboard.Widgets.Default
                     {
                         heightAutoSize = true;
                         object newHeight = (object)row.ToString().Substring(0, row.ToString().Length - 1);
-                        double starHeight = Convert.ToDouble(newHeight);
+                        // A bare "*" is one share.
+                        double starHeight = row.ToString() == "*" ? 1 : Convert.ToDouble(newHeight);
                         GridLength glength = new GridLength(starHeight, GridUnitType.Star);
                         rows.Height = glength;
                     }
