@@ -100,7 +100,9 @@ namespace Poshboard.Widgets.Tester
         private void Snapshot_Click(object sender, RoutedEventArgs e)
         {
             // Snapshot leaves RenderType as it is, so it sends whichever order type was used last.
-            // If none has been used, nothing is sent.
+            // If none has been used, it sends a string order.
+            if (RenderType == "")
+                RenderType = "string";
             OneShot = true; //Set for closing channel at complete receive instead of sending receive loop
             Snapshot.IsEnabled = false;
             PlayString.IsEnabled = false;
@@ -479,9 +481,9 @@ namespace Poshboard.Widgets.Tester
         void WriteChart(object chart)
         {   
             uiThread.Post(SetConnectStatus, "Duplex Online");
-            // The first chart message builds the chart. Later messages copy only YValue and Name
-            // into the existing points, so the message must have at least as many series and
-            // points as the first chart, or the indexing throws.
+            // The first chart message builds the chart. Later messages copy YValue and the label
+            // into the existing points, adding the points the chart lacks; a message with more
+            // series than the chart replaces it.
             if (FirstReceived)
             {
                 _chart = CreateChart((SLDesignerClass.PBElement)chart);
@@ -493,12 +495,23 @@ namespace Poshboard.Widgets.Tester
                 if (!FirstReceived)
                 {
                     Chart tempchart = CreateChart((SLDesignerClass.PBElement)chart);
+                    if (tempchart.Series.Count > _chart.Series.Count)
+                    {
+                        reply.Children.Remove(_chart);
+                        _chart = tempchart;
+                        reply.Children.Add(_chart);
+                        return;
+                    }
                     for (int i = 0; i < tempchart.Series.Count; i++)
                     {
                         for (int j = 0; j < tempchart.Series[i].DataPoints.Count; j++)
                         {
+                            if (j >= _chart.Series[i].DataPoints.Count)
+                            {
+                                _chart.Series[i].DataPoints.Add(new DataPoint());
+                            }
                             _chart.Series[i].DataPoints[j].YValue = tempchart.Series[i].DataPoints[j].YValue;
-                            _chart.Series[i].DataPoints[j].Name = tempchart.Series[i].DataPoints[j].Name;
+                            _chart.Series[i].DataPoints[j].AxisXLabel = tempchart.Series[i].DataPoints[j].AxisXLabel;
                         }  
                     }
                 }
@@ -507,7 +520,12 @@ namespace Poshboard.Widgets.Tester
         }
         void WriteText(object text)
         {
-           
+            // "Duplex Offline" empties the reply area, so a later snapshot shows the text box again.
+            if (textreturn.Parent == null)
+            {
+                reply.Children.Add(textreturn);
+                FirstReceived = false;
+            }
             textreturn.Text = (string)text;
             uiThread.Post(SetConnectStatus, "Duplex Online");
         }
