@@ -43,7 +43,14 @@ namespace PoshBoard.Silverlight
 
         void Proxy_GetCurrentUserConfigCompleted(object sender, GetCurrentUserConfigCompletedEventArgs e)
         {
-            // e.Result throws if the call failed, and then MainPage is never created.
+            // A failed call has no result and no MainPage: its error is shown over an empty root,
+            // which a ChildWindow needs.
+            if (e.Error != null)
+            {
+                this.RootVisual = new Grid();
+                new ErrorWindow(e.Error).Show();
+                return;
+            }
             CurrentUser.Instance.CurrentUserInfo = e.Result;
             // RootVisual is set on completion of the async call, not in Startup, so nothing shows
             // until the user's config arrives.
