@@ -197,7 +197,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SaveWidgets(PBConfiguration currentConfig)
         {
-            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
+            DemandSuperAdmin();
             XDocument xdoc = XDocument.Load(System.Web.HttpContext.Current.Server.MapPath("PoshBoardWebConfig.xml"));
             XElement Widgets = xdoc.Element("Configuration").Element("Widgets");
             
@@ -274,7 +274,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SavePages(PBConfiguration config)
         {
-            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
+            DemandSuperAdmin();
             List<PBPage> currentPages = config.PoshBoardPages;
             XDocument xdoc = XDocument.Load(System.Web.HttpContext.Current.Server.MapPath("PoshBoardWebConfig.xml"));
             XElement pagesElement = xdoc.Element("Configuration").Element("Pages");
@@ -598,7 +598,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SaveConfig(PBConfiguration currentConfig)
         {
-            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
+            DemandSuperAdmin();
 
             XDocument xdoc;
             WindowsImpersonationContext wic;
@@ -710,7 +710,7 @@ namespace PoshBoard.Web
         [OperationContract]
         public void SaveSuperAdmins(PBWidget adminsList)
         {
-            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
+            DemandSuperAdmin();
             XDocument xdoc = XDocument.Load(System.Web.HttpContext.Current.Server.MapPath("PoshBoardWebConfig.xml"));
 
             xdoc.Element("Configuration").Element("Admins").DescendantNodes().Remove();
@@ -954,6 +954,10 @@ namespace PoshBoard.Web
             }
             
             return result;
+        }
+        private void DemandSuperAdmin()
+        {
+            if (!CheckSuperAdmin()) { throw new UnauthorizedAccessException("Only a super administrator can save the configuration."); }
         }
         private bool CheckUser(Access access)
         {

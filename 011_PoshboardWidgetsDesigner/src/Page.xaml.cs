@@ -79,8 +79,6 @@ namespace Poshboard.Widgets.Designer
         double controlLeft;
         string TargetName;
         string ScriptCode;
-        PBEvent pbeventCurrent = new PBEvent();
-        List<string> References = new List<string>();
 
         public Page()
         {
@@ -1711,29 +1709,18 @@ namespace Poshboard.Widgets.Designer
 
             if (pbItem.Events.Count > 0)
             {
-                pbeventCurrent = new PBEvent();
-
                 foreach (PBEvent evt in pbItem.Events)
                 {
                     if (evt.Script != null && evt.Script.Length > 0)
                     {
                         if (evt.Name == "Click")
                         {
-                            pbeventCurrent.Name = pbItem.Name;
-                            pbeventCurrent.Script = evt.Script;
-                            pbeventCurrent.Target = evt.Target;
-
                             controlsList[pbItem.Name] = evt.Script;
                             returnButton.Tag = pbItem;
                             returnButton.Click += new RoutedEventHandler(PBButtonClick);
                         }
                     }
                 }
-            }
-
-            if (pbItem.References.Count > 0)
-            {
-                References = pbItem.References;
             }
 
             return returnButton;
@@ -1918,7 +1905,6 @@ namespace Poshboard.Widgets.Designer
                             foreach (KeyValuePair<string, string> kvps in this.controlsType)
                             {
                                 if (kvps.Key.ToLower() == _ref.ToLower()) { _type = kvps.Value; }
-                                if (kvps.Key.ToLower() == TargetName.ToLower()) { RenderType = kvps.Value; }
                             }
 
                             switch (_type.ToLower())

@@ -40,8 +40,6 @@ namespace Poshboard.Widgets.Default
         Dictionary<string, string> controlsList = new Dictionary<string, string>();
         Dictionary<string, string> controlsType = new Dictionary<string, string>();
         string RenderType = "";
-        PBEvent pbeventCurrent = new PBEvent();
-        List<string> References = new List<string>();
         string LastExecution = "";
         bool GuiRaised;
         string OrderScript;
@@ -1961,26 +1959,18 @@ namespace Poshboard.Widgets.Default
             }
             if (pbItem.Events.Count > 0)
             {
-                pbeventCurrent = new PBEvent();
                 foreach (PBEvent pbEvent in pbItem.Events)
                 {
                     if (pbEvent.Script != null && pbEvent.Script.Length > 0)
                     {
                         if (pbEvent.Name == "Click")
                         {
-                            pbeventCurrent.Name = pbItem.Name;
-                            pbeventCurrent.Script = pbEvent.Script;
-                            pbeventCurrent.Target = pbEvent.Target;
                             controlsList[pbItem.Name] = pbEvent.Script;
                             but.Tag = pbItem;
                             but.Click += new RoutedEventHandler(PBButtonClick);
                         }
                     }
                 }
-            }
-            if (pbItem.References.Count > 0)
-            {
-                References = pbItem.References;
             }
             return but;
         }
