@@ -1,8 +1,5 @@
 namespace PoshBoard.UIClasses
 {
-    /// <summary>
-    /// Every field is a string, including flag-like ones, so values are not checked for form.
-    /// </summary>
     public class Access
     {
         public string AccessName { get; set; }

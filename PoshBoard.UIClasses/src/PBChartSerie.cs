@@ -47,8 +47,7 @@ namespace PoshBoard.UIClasses
         }
 
         /// <summary>
-        /// Same as AddDataPoint but also sets Color; duplicates by name are not checked and are
-        /// simply appended.
+        /// Same as AddDataPoint but also sets Color.
         /// </summary>
         public void AddColoredDataPoint(string name, double value, string color)
         {

@@ -12,19 +12,12 @@ namespace PoshBoard.UIClasses
     {
         public string Name { get; set; }
         public string Type { get; set; }
-        /// <summary>
-        /// Grid placement values are not range-checked; zero or negative spans pass through
-        /// unchanged.
-        /// </summary>
         public int Column { get; set; }
         public int ColumnSpan { get; set; }
         public int Row { get; set; }
         public int RowSpan { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
-        /// <summary>
-        /// No length is enforced here, so readers must handle any count or null.
-        /// </summary>
         public List<double> Margin { get; set; }
         public string HorizontalAlignment { get; set; }
         public string VerticalAlignment { get; set; }

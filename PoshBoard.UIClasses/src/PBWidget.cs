@@ -25,9 +25,6 @@ namespace PoshBoard.UIClasses
 
         //This can be used to define if the widget for admin purposes only 
         public bool IsAdmin { get; set; }
-        /// <summary>
-        /// Has no comment and no behaviour here; it is only carried as data.
-        /// </summary>
         public bool IsImpersonated { get; set; }
 
         //Specifies if widget's Live Update Indicator is visible
@@ -49,9 +46,6 @@ namespace PoshBoard.UIClasses
         //A serialized widget
         public string Snapshot { get; set; }
 
-        /// <summary>
-        /// A plain string; nothing here fills or reads it.
-        /// </summary>
         public string DebugText { get; set; }
 
 
