@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 namespace SLDesignerClass
 {
-    /// <summary>
-    /// Width and Height are strings here, unlike the ints on PBElement.
-    /// </summary>
     public class PBChart
     {
         public string Title;
@@ -19,9 +16,6 @@ namespace SLDesignerClass
 
         public List<PBDataSerie> DataSeries = new List<PBDataSerie>();
 
-        /// <summary>
-        /// Appends as given, with no null or duplicate check.
-        /// </summary>
         public void AddDataSerie(PBDataSerie dataserie)
         {
             this.DataSeries.Add(dataserie);

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 
 namespace SLDesignerClass
 {
-    /// <summary>
-    /// Unlike PBElement, References here holds elements rather than strings, and Columns and Rows
-    /// hold untyped entries.
-    /// </summary>
     public class PBContainer
     {
         public string Name;

@@ -12,10 +12,6 @@ namespace SLDesignerClass
 
         public List<PBDataPoint> DataPoints = new List<PBDataPoint>();
 
-        /// <summary>
-        /// Each call appends a new point, so repeating a name adds a second point rather than
-        /// replacing the first.
-        /// </summary>
         public void AddDataPoint(string Name, double Value)
         {
             PBDataPoint DataPoint = new PBDataPoint();

@@ -46,9 +46,6 @@ namespace SLDesignerClass
                 }
             }
         }
-        /// <summary>
-        /// Editing this list changes which Type values are accepted.
-        /// </summary>
         private string[] _ValidTypes = new string[] { "Grid", "TextBox", "ComboBox", "TextBlock", "Button", "Dashboard", "FlipBook", "Chart", "AgDataGrid" };
         //Public Variables
         public Dictionary<string, object> Properties = new Dictionary<string, object>(StringComparer.InvariantCultureIgnoreCase);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace SLDesignerClass
 {
     /// <summary>
-    /// One grid column. Data holds untyped values, and nothing here checks them against DataType.
+    /// One grid column.
     /// </summary>
     public class PBGridData
     {
