@@ -19,10 +19,6 @@ namespace VisifireClass
         public string RenderAs;
         public List<VFDataPoint> DataPoints = new List<VFDataPoint>();
 
-        /// <summary>
-        /// Appends in call order; a repeated Name adds a second point instead of replacing the
-        /// first.
-        /// </summary>
         public void AddDataPoint(string Name, double Value)
         {
             VFDataPoint LocalVFDataPoint = new VFDataPoint();
@@ -44,18 +40,12 @@ namespace VisifireClass
         public string xAxisLabel;
         public string yAxisLabel;
 
-        /// <summary>
-        /// Size is kept as text; nothing here parses or checks it.
-        /// </summary>
         public string Width;
         public string Height;
 
         public string Theme;
         public bool AnimationEnabled;
 
-        /// <summary>
-        /// Created with the chart, so AddDataSerie works at once; series keep insertion order.
-        /// </summary>
         public List<VFDataSerie> DataSeries = new List<VFDataSerie>();
         public void AddDataSerie(VFDataSerie dataserie)
         {
