@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 using System.Web;
 using System.Xml.Linq;
 using System.Security.Principal;
-using PropertyUpdater = PoshBoard.PowerShell.PropUpdater;
+using PoshBoard.PowerShell;
 
 
 
@@ -815,16 +815,13 @@ namespace PoshBoard.Web
 
         private string RemoveBypass(string poshCode)
         {
-            string a = poshCode;
             int strStart;
 
-            strStart = a.IndexOf("#BYPASS#");
+            strStart = poshCode.IndexOf("#BYPASS#");
             int count;
-            count = a.LastIndexOf("#BYPASS#") - strStart + 8;
+            count = poshCode.LastIndexOf("#BYPASS#") - strStart + 8;
             if (strStart != -1 && count != 0)
             {
-                string strToRemove;
-                strToRemove = a.Substring(strStart, count);
                 poshCode = poshCode.Remove(strStart, count);
             }
 
@@ -862,15 +859,15 @@ namespace PoshBoard.Web
             textElement.Content = new List<PBElement>();
             List<object> textProperty = new List<object>();
             textProperty.Add(text);
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "AcceptReturn", true);
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "FontSize", 14);
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "TextHorizontalAlignment", "Left");
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "TextVerticalAlignment", "Top");
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "TextWrapping", "NoWrap");
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "HorizontalScrollBarVisibility", "Auto");
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "VerticalScrollBarVisibility", "Auto");
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "ForeGround", "White");
-            textElement.Properties = PropertyUpdater.Update(textElement.Properties, "BackGround", "DarkBlue");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "AcceptReturn", true);
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "FontSize", 14);
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "TextHorizontalAlignment", "Left");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "TextVerticalAlignment", "Top");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "TextWrapping", "NoWrap");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "HorizontalScrollBarVisibility", "Auto");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "VerticalScrollBarVisibility", "Auto");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "ForeGround", "White");
+            textElement.Properties = PropUpdater.Update(textElement.Properties, "BackGround", "DarkBlue");
             textElement.Properties.Add("Text", textProperty);
             return textElement;
         }
