@@ -299,9 +299,6 @@ namespace PoshBoard.PowerShell
             base.ProcessRecord();
 
 
-            PBElement InputElement = new PBElement();
-
-
             //if no properties were specified it will populate the grid with all properties
             if (Properties == null)
             {
@@ -357,9 +354,9 @@ namespace PoshBoard.PowerShell
                         {
                             // Same mapping as AddColumn: Boolean stays Boolean, Int32, Int64 and
                             // Double become Double, anything else String.
-                            if (((PSPropertyInfo)property).TypeNameOfValue == "System.Boolean")
+                            if (property.TypeNameOfValue == "System.Boolean")
                                 column.DataType = "Boolean";
-                            else if (((PSPropertyInfo)property).TypeNameOfValue == "System.Int32" || ((PSPropertyInfo)property).TypeNameOfValue == "System.Int64" || ((PSPropertyInfo)property).TypeNameOfValue == "System.Double")
+                            else if (property.TypeNameOfValue == "System.Int32" || property.TypeNameOfValue == "System.Int64" || property.TypeNameOfValue == "System.Double")
                                 column.DataType = "Double";
                             else
                                 column.DataType = "String";
@@ -550,12 +547,12 @@ namespace PoshBoard.PowerShell
                 // without error.
                 if (property != null && index <= _columns.Count - 1)
                 {
-                    if (((PSPropertyInfo)property).TypeNameOfValue == "System.Boolean")
-                        _columns[index].Data.Add(((PSPropertyInfo)property).Value);
-                    else if (((PSPropertyInfo)property).TypeNameOfValue == "System.Int32" || ((PSPropertyInfo)property).TypeNameOfValue == "System.Int64" || ((PSPropertyInfo)property).TypeNameOfValue == "System.Double")
-                        _columns[index].Data.Add(Convert.ToDouble(((PSPropertyInfo)property).Value));
+                    if (property.TypeNameOfValue == "System.Boolean")
+                        _columns[index].Data.Add(property.Value);
+                    else if (property.TypeNameOfValue == "System.Int32" || property.TypeNameOfValue == "System.Int64" || property.TypeNameOfValue == "System.Double")
+                        _columns[index].Data.Add(Convert.ToDouble(property.Value));
                     else
-                        _columns[index].Data.Add(((PSPropertyInfo)property).Value.ToString());
+                        _columns[index].Data.Add(property.Value.ToString());
                 }
 
                 else if (property == null && index <= _columns.Count - 1)
@@ -585,8 +582,8 @@ namespace PoshBoard.PowerShell
                     _ExceptionMessage = e.Message;
                     if (property != null)
                     {
-                        _ExceptionValue = ((PSPropertyInfo)property).Value.ToString();
-                        _ExceptionProperty = ((PSPropertyInfo)property).Name;
+                        _ExceptionValue = property.Value.ToString();
+                        _ExceptionProperty = property.Name;
                     }
                     _ExceptionIndex = index.ToString();
                     _validGrid = false;
