@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-
-using DevExpress.Windows.Controls.Internal;
 using System.Windows;
 
 namespace DevExpress.Windows.Controls.Internal {
@@ -16,7 +14,7 @@ namespace DevExpress.Windows.Controls.Internal {
 		}
 		#region IChildrenOwner Members
 
-		System.Collections.Generic.IList<System.Windows.UIElement> IChildrenOwner.Children {
+		IList<UIElement> IChildrenOwner.Children {
 			get { return this.owner.Children; }
 		}
 
