@@ -814,7 +814,7 @@ namespace Poshboard.Widgets.Default
             agGrid.Margin = new Thickness(2);
             if (pbItem.Margin.Count == 1)
             {
-                agGrid.Margin = new Thickness((double)pbItem.Margin[0]);
+                agGrid.Margin = new Thickness(pbItem.Margin[0]);
             }
             else if (pbItem.Margin.Count == 4)
             {
@@ -1118,8 +1118,7 @@ namespace Poshboard.Widgets.Default
             }
             else
             {
-                DragDockPanelHost ddPanel = new DragDockPanelHost();
-                ddPanel = CreateBlackLightDashboard((PBElement)dashboard);
+                DragDockPanelHost ddPanel = CreateBlackLightDashboard((PBElement)dashboard);
                 this.reply.Children.Clear();
                 this.reply.Children.Add(ddPanel);
             }
@@ -1134,8 +1133,7 @@ namespace Poshboard.Widgets.Default
             }
             else
             {
-                UCBook UCBook = new UCBook();
-                UCBook = CreateFlipBook((PBElement)flipbook);
+                UCBook UCBook = CreateFlipBook((PBElement)flipbook);
                 this.reply.Children.Clear();                
                 this.reply.Children.Add(UCBook);
             }
@@ -1525,7 +1523,7 @@ namespace Poshboard.Widgets.Default
             textBox.Margin = new Thickness(2);
             if (pbItem.Margin.Count == 1)
             {
-                textBox.Margin = new Thickness((double)pbItem.Margin[0]);
+                textBox.Margin = new Thickness(pbItem.Margin[0]);
             }
             else if (pbItem.Margin.Count == 4)
             {
@@ -1669,7 +1667,7 @@ namespace Poshboard.Widgets.Default
             textBlock.Margin = new Thickness(2);
             if (pbItem.Margin.Count == 1)
             {
-                textBlock.Margin = new Thickness((double)pbItem.Margin[0]);
+                textBlock.Margin = new Thickness(pbItem.Margin[0]);
             }
             else if (pbItem.Margin.Count == 4)
             {
@@ -1786,7 +1784,7 @@ namespace Poshboard.Widgets.Default
             combo.Margin = new Thickness(2);
             if (pbItem.Margin.Count == 1)
             {
-                combo.Margin = new Thickness((double)pbItem.Margin[0]);
+                combo.Margin = new Thickness(pbItem.Margin[0]);
             }
             else if (pbItem.Margin.Count == 4)
             {
@@ -1879,7 +1877,7 @@ namespace Poshboard.Widgets.Default
             but.Margin = new Thickness(2);
             if (pbItem.Margin.Count == 1)
             {
-                but.Margin = new Thickness((double)pbItem.Margin[0]);
+                but.Margin = new Thickness(pbItem.Margin[0]);
             }
             else if (pbItem.Margin.Count == 4)
             {
@@ -1942,7 +1940,7 @@ namespace Poshboard.Widgets.Default
             but.Margin = new Thickness(2);
             if (pbItem.Margin.Count == 1)
             {
-                but.Margin = new Thickness((double)pbItem.Margin[0]);
+                but.Margin = new Thickness(pbItem.Margin[0]);
             }
             else if (pbItem.Margin.Count == 4)
             {

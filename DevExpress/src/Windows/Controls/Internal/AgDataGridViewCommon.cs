@@ -12,7 +12,7 @@ namespace DevExpress.Windows.Controls.Internal {
         IElementsContainerOwner owner;
         List<FrameworkElement> visibleElements;
         Dictionary<int, FrameworkElement> elementsCache;
-        int createElementHandle = -2147483647;
+        int createElementHandle = DataController.InvalidRow;
         int topElementIndex;
         bool isLastRowVisible;
 
@@ -167,8 +167,8 @@ namespace DevExpress.Windows.Controls.Internal {
         public void MakeElementVisible(int handle) {
             if (!Owner.IsHandleValid(handle)) return;
             int index = Owner.GetVisibleIndexByRowHandle(handle);
-            // -2147483647 marks a handle with no visible index.
-            if (index == -2147483647) return;
+            // InvalidRow marks a handle with no visible index.
+            if (index == DataController.InvalidRow) return;
             // With zero height no row can fit, so scrolling is skipped.
             if (PanelHeight == 0) return;
             PerformLayout();
@@ -294,9 +294,9 @@ namespace DevExpress.Windows.Controls.Internal {
         /// twice or added to the cache twice.
         /// </summary>
         internal protected FrameworkElement GetElement(int elementIndex) {
-            if (createElementHandle != -2147483647) return null;
+            if (createElementHandle != DataController.InvalidRow) return null;
             int rowHandle = GetRowHandle(elementIndex);
-            if (rowHandle == -2147483647) return null;
+            if (rowHandle == DataController.InvalidRow) return null;
             FrameworkElement element = GetElementFromCache(rowHandle);
             if(element == null) {
                 createElementHandle = rowHandle;
@@ -304,7 +304,7 @@ namespace DevExpress.Windows.Controls.Internal {
                     element = CreateElement(rowHandle);
                 }
                 finally {
-                    createElementHandle = -2147483647;
+                    createElementHandle = DataController.InvalidRow;
                 }
                 // Dictionary.Add throws on a duplicate key, so a handle is cached only once;
                 // CacheRemove must run before the same handle can be created again.
@@ -330,7 +330,7 @@ namespace DevExpress.Windows.Controls.Internal {
 
     public class Selection {
         DataController dataController;
-        int shiftStartRow = -2147483647;
+        int shiftStartRow = DataController.InvalidRow;
         public Selection(DataController dataController) { this.dataController = dataController; }
         public int Count { get { return DataController.SelectionController.Count; } }
         public void SelectAll() { DataController.SelectionController.SelectAll(); }
@@ -351,7 +351,7 @@ namespace DevExpress.Windows.Controls.Internal {
                 Select(rowHandle);
         }
         /// <summary>
-        /// Selects from the anchor row to rowHandle; the anchor may still hold the -2147483647
+        /// Selects from the anchor row to rowHandle; the anchor may still hold the InvalidRow
         /// unset value if no Shift or Ctrl+Shift click has set it.
         /// </summary>
         protected internal void SelectRange(int rowHandle) {
@@ -362,7 +362,7 @@ namespace DevExpress.Windows.Controls.Internal {
             // Ctrl+Shift extends from the anchor without clearing the selection; the anchor is
             // taken from the focused row only when unset.
             if (ctrl && shift) {
-                if (shiftStartRow == -2147483647)
+                if (shiftStartRow == DataController.InvalidRow)
                     shiftStartRow = DataController.FocusedControllerRowIndex;
                 SelectRange(rowHandle);
                 return;
@@ -370,12 +370,12 @@ namespace DevExpress.Windows.Controls.Internal {
             if (ctrl) {
                 // A plain Ctrl click toggles one row and clears the anchor, so the next Shift
                 // click anchors at the focused row.
-                shiftStartRow = -2147483647;
+                shiftStartRow = DataController.InvalidRow;
                 InvertSelection(rowHandle);
                 return;
             }
             if (shift) {
-                if (shiftStartRow == -2147483647)
+                if (shiftStartRow == DataController.InvalidRow)
                     shiftStartRow = DataController.FocusedControllerRowIndex;
                 // Shift replaces the selection with the range from the anchor, and the anchor is
                 // kept for further Shift clicks.
@@ -384,7 +384,7 @@ namespace DevExpress.Windows.Controls.Internal {
                 return;
             }
 
-            shiftStartRow = -2147483647;
+            shiftStartRow = DataController.InvalidRow;
             ClearSelected();
             Select(rowHandle);
         }
