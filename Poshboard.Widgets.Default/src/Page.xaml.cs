@@ -369,7 +369,7 @@ namespace Poshboard.Widgets.Default
             string scheme = Application.Current.Host.Source.Scheme;
             Uri uri = new Uri(Application.Current.Host.Source, "../PoshboardService.svc");
             BasicHttpBinding binding = new BasicHttpBinding((scheme.Equals("https", StringComparison.InvariantCultureIgnoreCase) ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None));
-            binding.MaxReceivedMessageSize = 2147483647;
+            binding.MaxReceivedMessageSize = Int32.MaxValue;
             binding.MaxBufferSize = Int32.MaxValue;
             EndpointAddress endpointAddress = new EndpointAddress(uri);
 
