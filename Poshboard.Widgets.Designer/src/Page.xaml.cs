@@ -506,8 +506,8 @@ namespace Poshboard.Widgets.Designer
                 System.ServiceModel.BasicHttpSecurityMode.Transport :
                 System.ServiceModel.BasicHttpSecurityMode.None)
             {
-                MaxReceivedMessageSize = 2147483647,
-                MaxBufferSize = 2147483647
+                MaxReceivedMessageSize = Int32.MaxValue,
+                MaxBufferSize = Int32.MaxValue
             };
 
             var address = new System.ServiceModel.EndpointAddress(

@@ -5,9 +5,6 @@ namespace Poshboard.Widgets.Designer {
     public class SilverlightConverter {
         #region private methods
 
-             /// <summary>
-             /// Always returns an empty Grid; the PBobject argument is ignored.
-             /// </summary>
              private System.Windows.Controls.Grid convertGrid(PBContainer PBobject){
                 System.Windows.Controls.Grid gridObject = new System.Windows.Controls.Grid();
             return gridObject;
