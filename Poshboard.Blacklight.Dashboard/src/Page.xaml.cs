@@ -273,7 +273,7 @@ namespace Poshboard.Blacklight.Dashboard
             PoshboardServiceClient webService = ServiceUtil.GetPoshboardServiceClient();
             webService.ReturnChartsCompleted += new EventHandler<ReturnChartsCompletedEventArgs>(webService_ReturnChartsCompleted);
 
-            webService.ReturnChartsAsync(((string)txtPoshCode.Text).ToString());
+            webService.ReturnChartsAsync(txtPoshCode.Text);
         }
 
         #region Invents GotFocus / Btn_Click
