@@ -279,10 +279,10 @@ namespace Poshboard.Widgets.Tester
             var endpoint = new EndpointAddress(new Uri(System.Windows.Application.Current.Host.Source, "../PoshboardDuplexService.svc"));
             IDuplexSessionChannel channel = factory.CreateChannel(endpoint);
            
-            IAsyncResult result2 = channel.BeginOpen(OnOpenCompleteChannel, channel);
-            if (result2.CompletedSynchronously)
+            IAsyncResult channelResult = channel.BeginOpen(OnOpenCompleteChannel, channel);
+            if (channelResult.CompletedSynchronously)
             {
-                CompleteOpenChannel(result2);
+                CompleteOpenChannel(channelResult);
             }
         }
         
@@ -312,20 +312,20 @@ namespace Poshboard.Widgets.Tester
                 // OrderChart returns PBElement bodies.
                 Message orderToSend = Message.CreateMessage(channel.GetProperty<MessageVersion>(),
                     "Silverlight/IDuplexService/OrderString", order);
-                IAsyncResult result2 = channel.BeginSend(orderToSend, OnSend, channel);
-                if (result2.CompletedSynchronously)
+                IAsyncResult sendResult = channel.BeginSend(orderToSend, OnSend, channel);
+                if (sendResult.CompletedSynchronously)
                 {
-                    CompleteOnSend(result2);
+                    CompleteOnSend(sendResult);
                 }
             }
             else if (RenderType == "chart")
             {
                 Message orderToSend = Message.CreateMessage(channel.GetProperty<MessageVersion>(),
                   "Silverlight/IDuplexService/OrderChart", order);
-                IAsyncResult result2 = channel.BeginSend(orderToSend, OnSend, channel);
-                if (result2.CompletedSynchronously)
+                IAsyncResult sendResult = channel.BeginSend(orderToSend, OnSend, channel);
+                if (sendResult.CompletedSynchronously)
                 {
-                    CompleteOnSend(result2);
+                    CompleteOnSend(sendResult);
                 }
             }
 
