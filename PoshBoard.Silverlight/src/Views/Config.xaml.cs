@@ -361,12 +361,12 @@ namespace PoshBoard.Silverlight.Views
                     WidgetsList.Items.Add(new ListBoxItem { Content = row.Name });
                 }
                 WidgetsList.SelectedIndex = currentIndex - 1;
-                var temp = WidgetsList.SelectedItem;
+                var selectedItem = WidgetsList.SelectedItem;
                 // Scrolling to the first item and then back to the selected one, with a layout
                 // pass after each, makes the list actually scroll to the moved item.
                 WidgetsList.ScrollIntoView(WidgetsList.Items.First());
                 WidgetsList.UpdateLayout();
-                WidgetsList.ScrollIntoView(temp);
+                WidgetsList.ScrollIntoView(selectedItem);
                 WidgetsList.UpdateLayout();
 
             }
@@ -395,10 +395,10 @@ namespace PoshBoard.Silverlight.Views
 
                 WidgetsList.SelectedIndex = currentIndex + 1;
 
-                var temp = WidgetsList.SelectedItem;
+                var selectedItem = WidgetsList.SelectedItem;
                 WidgetsList.ScrollIntoView(WidgetsList.Items.First());
                 WidgetsList.UpdateLayout();
-                WidgetsList.ScrollIntoView(temp);
+                WidgetsList.ScrollIntoView(selectedItem);
                 WidgetsList.UpdateLayout();
             }
         }
@@ -590,7 +590,7 @@ namespace PoshBoard.Silverlight.Views
                 }
                 foreach (ComboBoxItem item in AccessImpersonation.Items)
                 {
-                    if ((string)item.Content.ToString().ToLower() == currentAccess.AccessImpersonate.ToLower())
+                    if (item.Content.ToString().ToLower() == currentAccess.AccessImpersonate.ToLower())
                     {
                         AccessImpersonation.SelectedItem = item;
                         AccessImpersonation.UpdateLayout();
@@ -599,7 +599,7 @@ namespace PoshBoard.Silverlight.Views
                 }
                 foreach (ComboBoxItem item in AccessDefault.Items)
                 {
-                    if ((string)item.Content.ToString().ToLower() == currentAccess.AccessDefault.ToLower())
+                    if (item.Content.ToString().ToLower() == currentAccess.AccessDefault.ToLower())
                     {
                         AccessDefault.SelectedItem = item;
                         AccessDefault.UpdateLayout();
@@ -608,7 +608,7 @@ namespace PoshBoard.Silverlight.Views
                 }
                 foreach (ComboBoxItem item in AccessLiveRefresh.Items)
                 {
-                    if ((string)item.Content.ToString().ToLower() == currentAccess.AccessLiveRefresh.ToLower())
+                    if (item.Content.ToString().ToLower() == currentAccess.AccessLiveRefresh.ToLower())
                     {
                         AccessLiveRefresh.SelectedItem = item;
                         AccessLiveRefresh.UpdateLayout();
@@ -1005,7 +1005,7 @@ namespace PoshBoard.Silverlight.Views
                 }
                 foreach (ComboBoxItem item in PageUserImpersonate.Items)
                 {
-                    if ((string)item.Content.ToString().ToLower() == currentAccess.AccessImpersonate.ToLower())
+                    if (item.Content.ToString().ToLower() == currentAccess.AccessImpersonate.ToLower())
                     {
                         PageUserImpersonate.SelectedItem = item;
                         PageUserImpersonate.UpdateLayout();
@@ -1014,7 +1014,7 @@ namespace PoshBoard.Silverlight.Views
                 }
                 foreach (ComboBoxItem item in PageUserDefault.Items)
                 {
-                    if ((string)item.Content.ToString().ToLower() == currentAccess.AccessDefault.ToLower())
+                    if (item.Content.ToString().ToLower() == currentAccess.AccessDefault.ToLower())
                     {
                         PageUserDefault.SelectedItem = item;
                         PageUserDefault.UpdateLayout();
@@ -1023,7 +1023,7 @@ namespace PoshBoard.Silverlight.Views
                 }
                 foreach (ComboBoxItem item in PageUserLiveUpdate.Items)
                 {
-                    if ((string)item.Content.ToString().ToLower() == currentAccess.AccessLiveRefresh.ToLower())
+                    if (item.Content.ToString().ToLower() == currentAccess.AccessLiveRefresh.ToLower())
                     {
                         PageUserLiveUpdate.SelectedItem = item;
                         PageUserLiveUpdate.UpdateLayout();

@@ -526,10 +526,10 @@ namespace PoshBoard.Silverlight
         {
             PBBackConfigItem back = new PBBackConfigItem();
 
-            ComboBoxItem temp = (ComboBoxItem)ControlType.SelectedItem;
+            ComboBoxItem selectedType = (ComboBoxItem)ControlType.SelectedItem;
 
             back.Name = ControlName.Text;
-            back.Type = (string)temp.Content;
+            back.Type = (string)selectedType.Content;
             back.Label = ControlLabel.Text;
             back.Values = ControlValues.Text;
             back.SelectedValue = ControlSelectedValue.Text;
@@ -556,8 +556,8 @@ namespace PoshBoard.Silverlight
             {
                 if (pbconfig.Label == (string)cb.Tag)
                 {
-                    ComboBoxItem temp = (ComboBoxItem)cb.SelectedItem;
-                    pbconfig.SelectedValue = (string)temp.Content;
+                    ComboBoxItem selectedItem = (ComboBoxItem)cb.SelectedItem;
+                    pbconfig.SelectedValue = (string)selectedItem.Content;
 
                     LoadWidget();
                 }
@@ -578,8 +578,8 @@ namespace PoshBoard.Silverlight
 
                 if (pbconfig.Label == (string)b.Tag)
                 {
-                    ListBoxItem temp = (ListBoxItem)b.SelectedItem;
-                    pbconfig.SelectedValue = (string)temp.Content;
+                    ListBoxItem selectedItem = (ListBoxItem)b.SelectedItem;
+                    pbconfig.SelectedValue = (string)selectedItem.Content;
 
                     LoadWidget();
                 }
@@ -591,23 +591,23 @@ namespace PoshBoard.Silverlight
         {
             
 
-            int temp = ControlsList.SelectedIndex;
+            int selectedIndex = ControlsList.SelectedIndex;
 
-            if (temp >= 0)
+            if (selectedIndex >= 0)
             {
                 // The list and BackConfigItems must stay index-aligned. Both are removed at the
                 // same index.
                 currentWidget.BackConfigItems.RemoveAt(ControlsList.SelectedIndex);
 
-                ControlsList.Items.RemoveAt(temp);
+                ControlsList.Items.RemoveAt(selectedIndex);
 
                 // Selection moves to the previous item. After removing index 0, index 0 is
                 // reselected, and an empty list selects nothing.
-                if (temp > 0)
+                if (selectedIndex > 0)
                 {
-                    ControlsList.SelectedIndex = temp - 1;
+                    ControlsList.SelectedIndex = selectedIndex - 1;
                 }
-                else if (temp == 0 && ControlsList.Items.Count > 0)
+                else if (selectedIndex == 0 && ControlsList.Items.Count > 0)
                 {
                     ControlsList.SelectedIndex = 0;
                 }
@@ -650,15 +650,15 @@ namespace PoshBoard.Silverlight
             {
                 // Relies on ControlsList indices matching BackConfigItems order. Every rebuild of
                 // the list keeps this order.
-                PBBackConfigItem temp = currentWidget.BackConfigItems[ControlsList.SelectedIndex];
+                PBBackConfigItem selectedItem = currentWidget.BackConfigItems[ControlsList.SelectedIndex];
 
-                ControlName.Text = temp.Name;
+                ControlName.Text = selectedItem.Name;
 
-                foreach (ComboBoxItem tmp in ControlType.Items)
+                foreach (ComboBoxItem typeItem in ControlType.Items)
                 {
-                    if ((string)tmp.Content == temp.Type)
+                    if ((string)typeItem.Content == selectedItem.Type)
                     {
-                        ControlType.SelectedItem = tmp;
+                        ControlType.SelectedItem = typeItem;
                         ControlType.UpdateLayout();
                     }
 
@@ -666,25 +666,25 @@ namespace PoshBoard.Silverlight
                 }
 
 
-                ControlLabel.Text = temp.Label;
-                ControlValues.Text = temp.Values;
-                ControlSelectedValue.Text = temp.SelectedValue;
+                ControlLabel.Text = selectedItem.Label;
+                ControlValues.Text = selectedItem.Values;
+                ControlSelectedValue.Text = selectedItem.SelectedValue;
             }
         }
 
         private void ChangeControl_Click(object sender, RoutedEventArgs e)
         {
-            int temp = ControlsList.SelectedIndex;
+            int selectedIndex = ControlsList.SelectedIndex;
             // With no control selected there is nothing to change.
-            if (temp == -1)
+            if (selectedIndex == -1)
             {
                 return;
             }
             PBBackConfigItem back = new PBBackConfigItem();
 
             back.Name = ControlName.Text;
-            ComboBoxItem blah = (ComboBoxItem)ControlType.SelectedItem;
-            back.Type = (string)blah.Content;
+            ComboBoxItem selectedType = (ComboBoxItem)ControlType.SelectedItem;
+            back.Type = (string)selectedType.Content;
             back.Values = ControlValues.Text;
             back.Label = ControlLabel.Text;
             back.SelectedValue = ControlSelectedValue.Text;
@@ -705,7 +705,7 @@ namespace PoshBoard.Silverlight
 
             // Restores the selection after rebuilding the list. That fires
             // ControlsList_SelectionChanged, which reloads the edit fields.
-            ControlsList.SelectedIndex = temp;
+            ControlsList.SelectedIndex = selectedIndex;
 
 
         }
@@ -714,8 +714,8 @@ namespace PoshBoard.Silverlight
         {
             
 
-            int temp = ControlsList.SelectedIndex;
-            if (temp > 0)
+            int selectedIndex = ControlsList.SelectedIndex;
+            if (selectedIndex > 0)
             {
                
 
@@ -735,7 +735,7 @@ namespace PoshBoard.Silverlight
 
                 }
 
-                ControlsList.SelectedIndex = temp - 1;
+                ControlsList.SelectedIndex = selectedIndex - 1;
 
                 ControlsList.UpdateLayout();
             }
@@ -745,9 +745,9 @@ namespace PoshBoard.Silverlight
 
         private void DownControl_Click(object sender, RoutedEventArgs e)
         {
-            int temp = ControlsList.SelectedIndex;
+            int selectedIndex = ControlsList.SelectedIndex;
             // The upper bound keeps index+1 within the list, so the last item cannot move down.
-            if (temp > -1 && temp < ControlsList.Items.Count - 1)
+            if (selectedIndex > -1 && selectedIndex < ControlsList.Items.Count - 1)
             {
 
                 PBBackConfigItem first = currentWidget.BackConfigItems[ControlsList.SelectedIndex];
@@ -764,7 +764,7 @@ namespace PoshBoard.Silverlight
 
                 }
 
-                ControlsList.SelectedIndex = temp + 1;
+                ControlsList.SelectedIndex = selectedIndex + 1;
 
                 
                 ControlsList.UpdateLayout();
