@@ -547,7 +547,7 @@ namespace PoshBoard.Silverlight
             // The snapshot is taken before the save call so the thumbnail goes out with the widget
             // or page; an ActualWidth or ActualHeight of zero gives a divide by zero in the scale
             // below.
-            WriteableBitmap wsbmp2 = new WriteableBitmap(256, 192);
+            WriteableBitmap thumbnail = new WriteableBitmap(256, 192);
 
             ScaleTransform st = new ScaleTransform();
             // Scales the full render down to a 256x192 thumbnail; a 1280x960 layout gives ScaleX =
@@ -559,10 +559,10 @@ namespace PoshBoard.Silverlight
             // LayoutRoot is in the visual tree, so it is laid out and drawn with the transform
             // straight into the reduced copy; an Image of a full-size render, in no tree and never
             // measured or arranged, would draw nothing.
-            wsbmp2.Render(LayoutRoot, st);
-            wsbmp2.Invalidate();
+            thumbnail.Render(LayoutRoot, st);
+            thumbnail.Invalidate();
 
-            string base64Jpeg = byteConverter.GetBase64Jpg(wsbmp2);
+            string base64Jpeg = byteConverter.GetBase64Jpg(thumbnail);
 
             if (CurrentPortal.Instance.SelectedNavPage == "Widgets")
             {

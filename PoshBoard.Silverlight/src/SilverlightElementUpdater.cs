@@ -87,16 +87,16 @@ namespace PoshBoard.Silverlight
                 }
                 else
                 {   
-                    DragDockPanel _tempPanel = new DragDockPanel();
+                    DragDockPanel freshPanel = new DragDockPanel();
                    DragDockPanel newPanel= (DragDockPanel)target.Items[targetCounter];
                    // The target panel's content moves into a new panel with the same header,
                    // which source takes as a new item.
                    object newContent = newPanel.Content;
                    newPanel.Content = null;
-                   _tempPanel.Margin = newPanel.Margin;
-                   _tempPanel.Header = newPanel.Header;
-                   _tempPanel.Content = newContent;
-                   source.Items.Add(_tempPanel);
+                   freshPanel.Margin = newPanel.Margin;
+                   freshPanel.Header = newPanel.Header;
+                   freshPanel.Content = newContent;
+                   source.Items.Add(freshPanel);
                     
                 }
                 

@@ -37,8 +37,8 @@ namespace PoshBoard.Silverlight.Controls
                 Panel stack = ((Panel)(c.Content));
                 // Each item is a panel holding the title at index 0 and the widget canvas at index
                 // 1.
-                Canvas c2 = ((Canvas)(stack.Children[1]));
-                Widget curWidget = ((Widget)(c2.Children[0]));
+                Canvas widgetCanvas = ((Canvas)(stack.Children[1]));
+                Widget curWidget = ((Widget)(widgetCanvas.Children[0]));
                 // The handler is added before Update so the change it raises reaches the big copy.
                 // Only the selected widget feeds the big copy, with one handler however often
                 // this runs.
@@ -52,8 +52,8 @@ namespace PoshBoard.Silverlight.Controls
                 foreach (ListBoxItem c in this.WidgetListBox.Items)
                 {
                     StackPanel stack = ((StackPanel)(c.Content));
-                    Canvas c2 = ((Canvas)(stack.Children[1]));
-                    Widget wid = ((Widget)(c2.Children[0]));
+                    Canvas widgetCanvas = ((Canvas)(stack.Children[1]));
+                    Widget wid = ((Widget)(widgetCanvas.Children[0]));
                     wid.Update();
                 }
             }
@@ -124,8 +124,8 @@ namespace PoshBoard.Silverlight.Controls
             {
                 ListBoxItem c = ((ListBoxItem)(this.WidgetListBox.Items[lastItem]));
                 StackPanel stack = ((StackPanel)(c.Content));
-                Canvas c2 = ((Canvas)(stack.Children[1]));
-                Widget wid = ((Widget)(c2.Children[0]));
+                Canvas widgetCanvas = ((Canvas)(stack.Children[1]));
+                Widget wid = ((Widget)(widgetCanvas.Children[0]));
                 wid.PropertyChanged -= currentWidget_PropertyChanged;
             }
             // Stored before the new selection is read, so a cleared selection (-1) is recorded
@@ -136,8 +136,8 @@ namespace PoshBoard.Silverlight.Controls
             {
                 ListBoxItem c = ((ListBoxItem)(this.WidgetListBox.Items[this.WidgetListBox.SelectedIndex]));
                 StackPanel stack = ((StackPanel)(c.Content));
-                Canvas c2 = ((Canvas)(stack.Children[1]));
-                Widget wid = ((Widget)(c2.Children[0]));
+                Canvas widgetCanvas = ((Canvas)(stack.Children[1]));
+                Widget wid = ((Widget)(widgetCanvas.Children[0]));
                 WidgetBig.Children.Clear();
                 WidgetBig.Children.Add(new Widget(wid));
                 if (CurrentPortal.Instance.LiveRefresh)
