@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Navigation;
 
-namespace PoshBoard.Silverlight
+namespace PoshBoard.Silverlight.Views
 {
     /// <summary>
     /// This class is responsible for providing a URI for the about dashboard

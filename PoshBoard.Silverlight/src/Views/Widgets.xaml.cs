@@ -14,7 +14,7 @@ using System.ServiceModel;
 using PoshBoard.Silverlight.PowerShellServiceReference;
 using System.Threading;
 
-namespace PoshBoard.Silverlight
+namespace PoshBoard.Silverlight.Views
 {
     public partial class Widgets : Page
     {
