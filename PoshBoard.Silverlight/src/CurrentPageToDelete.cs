@@ -9,9 +9,6 @@ namespace PoshBoard.Silverlight
 
         private bool pageSelectorClicked;
         private bool isFlipBook;
-        /// <summary>
-        /// padlock is declared but nothing in this class locks on it.
-        /// </summary>
         private static readonly object padlock = new object();
 
         public bool IsFlipBook
@@ -36,9 +33,6 @@ namespace PoshBoard.Silverlight
             }
         }
 
-        /// <summary>
-        /// This property raises no change notification.
-        /// </summary>
         public bool SelectedPage
         { 
             get; 
@@ -52,8 +46,6 @@ namespace PoshBoard.Silverlight
 
         private void OnPropertyChanged(string name)
         {
-            // Copying PropertyChanged to a local first would avoid a race if a handler is removed
-            // between the check and the call.
             if (PropertyChanged != null)
             {
                 PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(name));

@@ -28,7 +28,7 @@ namespace PoshBoard.Silverlight
         {
             get
             {
-                return portalPages; ;
+                return portalPages;
             }
             set
             {

@@ -14,7 +14,6 @@ namespace PoshBoard.Silverlight.Views
         /// </summary>
         public About()
         {
-            // This builds the page from its XAML. Navigating to the page does nothing extra.
             InitializeComponent();
         }
 
