@@ -128,11 +128,6 @@ namespace PoshBoard.PowerShell
         object _Target;
 
         /// <summary>
-        /// To store the event that will be modified
-        /// </summary>
-        PBEvent _PBEvent;
-
-        /// <summary>
         /// List of reference variables to store in the event
         /// </summary>
         List<object> _References;
