@@ -21,7 +21,6 @@ namespace PoshBoard.Silverlight.Controls
     public partial class Widget : UserControl, INotifyPropertyChanged
     {
         private string backCode;
-        private string LastPBElement;
         private DateTime ScriptExecution;
         private bool backConfigVisible;
         private bool debug;

@@ -21,7 +21,6 @@ namespace PoshBoard.Silverlight.Views
         
 
         PBWidget currentWidget;
-        Boolean isGridClicked;
         PowerShellProxy proxyRef;
         PowerShellServiceClient proxy;
         Boolean shrinked = true;
